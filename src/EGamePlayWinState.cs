@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// The result of a match after each step of play.
+/// </summary>
+public enum EGamePlayWinState {
+	continuePlay,
+	won,
+	lost
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// The kinds of item sold in the shop.
+/// </summary>
+public enum EShopItemType {
+	none,
+	shopItemVipCard,
+	shopItemWater
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The direction in which items are laid out.
+/// </summary>
+public enum LayoutType {
+	horizontal,
+	vertical
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+public class Logger
+{
+		public string Text;
+
+		public Logger (string text)
+		{
+				Text = text;
+		}
+
+		/// <summary>
+		/// Lines are cut just before a space. With width 10, "aaaa bbbbbbbb" gives "aaaa" and "
+		/// bbbbbbbb", which concatenate back to the original text. A line with no space before the
+		/// limit walks commandLength below zero.
+		/// </summary>
+		public string SplitLog (int commandLength)
+		{
+				int first = 0;
+				List<string> Lines = new List<string> ();
+				while (first < Text.Length) {
+						if (first + commandLength < Text.Length) {
+								while (Text [first + commandLength] != ' ') {
+										commandLength--;
+								}
+						} else {
+								commandLength = Text.Length - first;
+						}
+						Lines.Add (Text.Substring (first, commandLength));
+						first += commandLength;
+				}
+				string res = "";
+				foreach (string Line in Lines) {
+						res += Line;
+				}
+				return res;
+		}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Which dimension changes when rescaling.
+/// </summary>
+public enum RescaleMode {
+	changeWidth,
+	changeHeight 
+}

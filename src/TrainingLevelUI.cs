@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty Start and Update; the component has no behaviour.
+/// </summary>
+public class TrainingLevelUI : MonoBehaviour
+{
+
+	void Start ()
+    {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
