@@ -55,7 +55,7 @@ public class BallBallsMenu : MonoBehaviour
 			false, //doPlainColor
 			"UISystem/icons/icon_ball_2",	//Texture
 			null, //objTexture
-			ETextureStyle.normal,
+			ETextureStyle.none,
 			ELayuotChildren.none, // enum layout children
 			null, //UIBorder
 			//UITextItem

@@ -412,7 +412,7 @@ public class LevelControllerChallenge : LevelController
 
 		// After a win or loss further swipes are ignored. Clearing canShoot blocks new shots until
 		// ReactTimer restores it.
-		if (canShoot && gameWinState == EGamePlayWinState.noWin)
+		if (canShoot && gameWinState == EGamePlayWinState.continuePlay)
 		{
 			canShoot = false;
 
@@ -853,7 +853,7 @@ public class LevelControllerChallenge : LevelController
 		}
 
 		//  CHALLENGE GAME END MANAGMENT
-		if (gameWinState != EGamePlayWinState.noWin)
+		if (gameWinState != EGamePlayWinState.continuePlay)
 		{
 			GameDataHolder.instance.levelGroups[thisLevel.group].RecheckCompleted();
 

@@ -70,8 +70,8 @@ public class ShopBuyButton : AbstractButton
 
                         Debug.Log(thisItem.typeID);
                         // Any typeID other than Extra, Small or Huge is labelled "aliens".
-                        PopupHelper.SimplePopup(thisItem.quantity + (thisItem.typeID == (int) BallType.Extra ? " bonus balls" :
-                           thisItem.typeID == (int) BallType.Small ? " small balls" : thisItem.typeID == (int)BallType.Huge ? " fat balls" : " aliens")
+                        PopupHelper.SimplePopup(thisItem.quantity + (thisItem.typeID == (int) BallType.Bonus ? " bonus balls" :
+                           thisItem.typeID == (int) BallType.Small ? " small balls" : thisItem.typeID == (int)BallType.Fat ? " fat balls" : " aliens")
 		                    + "\nwere added to your account.");
                     }
                 }

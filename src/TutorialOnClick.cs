@@ -90,7 +90,7 @@ public class TutorialOnClick : MonoBehaviour
 		clicked = false;
 		TutorialController.TutorialClick();
 
-		if (TutorialController.activePage.type != TutorialPageType.None
+		if (TutorialController.activePage.type != TutorialPageType.Click
 		    || clicked) 
 		{
 			StartCoroutine(TutorialController.Next());

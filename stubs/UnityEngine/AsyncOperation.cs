@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.AsyncOperation (Unity 4): an additive level load; yielding it waits until the level is built.
+namespace UnityEngine
+{
+	public class AsyncOperation : YieldInstruction
+	{
+		internal int level;
+		internal bool additive;
+
+		public bool isDone { get; internal set; }
+
+		public float progress
+		{
+			get { return isDone ? 1f : 0f; }
+		}
+	}
+}

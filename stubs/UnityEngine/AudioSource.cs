@@ -1,0 +1,30 @@
+// Stand-in for UnityEngine.AudioSource (Unity 4): keeps what is asked of it; playing lasts the clip's length in
+// scaled time unless it loops. No sound.
+namespace UnityEngine
+{
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip { get; set; }
+		public bool loop { get; set; }
+		public bool playOnAwake { get; set; } = true;
+		public float volume { get; set; } = 1f;
+		[System.NonSerialized] bool playing;
+		[System.NonSerialized] float startedAt;
+
+		public bool isPlaying
+		{
+			get { return playing && clip != null && (loop || Time.time - startedAt < clip.length); }
+		}
+
+		public void Play()
+		{
+			playing = true;
+			startedAt = Time.time;
+		}
+
+		public void Stop()
+		{
+			playing = false;
+		}
+	}
+}

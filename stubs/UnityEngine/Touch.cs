@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.Touch (Unity 4): the one touch that Input emulates from the host's pointer.
+namespace UnityEngine
+{
+	public struct Touch
+	{
+		internal int m_FingerId;
+		internal Vector2 m_Position;
+		internal Vector2 m_PositionDelta;
+		internal TouchPhase m_Phase;
+
+		public int fingerId { get { return m_FingerId; } }
+		public Vector2 position { get { return m_Position; } }
+		public Vector2 deltaPosition { get { return m_PositionDelta; } }
+		public TouchPhase phase { get { return m_Phase; } }
+	}
+}
