@@ -10,6 +10,8 @@ using UnityEngine;
 public static class MenuScene
 {
 	public const int PopupLayer = 16;
+	// The tutorial's touch overlay: over the whole menu, seen by its own camera in front of the UI camera.
+	const int TutorialLayer = 15;
 	// Panes of the item carousels (levels, shop items) lie a screen apart, so one shows at a time.
 	const float ItemSpacing = 1400;
 
@@ -114,7 +116,7 @@ public static class MenuScene
 
 	static void BuildMenu()
 	{
-		Build.Camera("UICamera", "UICamera", Build.UIRegion);
+		Build.Camera("UICamera", "UICamera", Build.UIRegion).cullingMask = ~(1 << TutorialLayer);
 		GameObject menuRoot = Build.Obj("Menu", null, Build.UIRegion.x, Build.UIRegion.y);
 		menuRoot.layer = Build.UILayer;
 		Transform menu = menuRoot.transform;
@@ -338,8 +340,12 @@ public static class MenuScene
 		tc.arrow = Build.Quad("Arrow", overlay.transform, 0, 0).transform;
 		tc.arrowText = Build.Text("ArrowText", tc.arrow);
 		tc.hint = Build.Text("Hint", overlay.transform);
-		// In front of everything, over the whole screen: every tap goes through the tutorial.
+		// Over the whole screen, in front of the UI: every tap goes through the tutorial.
+		Camera cam = Build.Camera("TutorialCamera", null, Build.UIRegion, true, 1);
+		cam.cullingMask = 1 << TutorialLayer;
+		cam.transform.parent = overlay.transform;
 		GameObject touch = Build.Box("TutorialTouch", overlay.transform, 0, 0, 1280, 720);
+		touch.layer = TutorialLayer;
 		touch.transform.localPosition = new Vector3(0, 0, -4);
 		touch.AddComponent<TutorialOnClick>();
 		overlay.SetActive(false);

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal bool done, finished;
 		internal object wait;
 		internal int frame;

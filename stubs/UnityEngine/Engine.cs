@@ -421,11 +421,10 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 
-		// all: every coroutine of the owner; otherwise those started by that method name.
-		internal static void StopCoroutines(MonoBehaviour owner, string methodName, bool all)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in coroutines)
-				if ((object)c.owner == owner && (all || (c.methodName != null && c.methodName == methodName)))
+				if ((object)c.owner == owner)
 					c.done = true;
 		}
 
@@ -595,7 +594,7 @@ namespace UnityEngine
 				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
-					if (f.IsNotSerialized || f.IsLiteral)
+					if (f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
 						continue;
 					if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serializable(f.FieldType)))
 						continue;
@@ -616,7 +615,7 @@ namespace UnityEngine
 				return t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0]);
 			if (t.Namespace != null && t.Namespace.StartsWith("System"))
 				return false;
-			return t.IsValueType || (t.IsClass && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t));
+			return t.IsValueType || (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t));
 		}
 
 		static object CopyValue(object v, Dictionary<object, object> map, int depth)

@@ -46,7 +46,7 @@ namespace UnityEngine
 			}
 			// Coroutines end when the object is deactivated (not when only the behaviour is disabled).
 			if (!active)
-				Engine.StopCoroutines(this, null, true);
+				Engine.StopCoroutines(this);
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -54,16 +54,15 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, routine);
 		}
 
-		// Stops only coroutines started by method name; this stand-in has no StartCoroutine(string), so it stops nothing
-		// (as in Unity for coroutines started from an IEnumerator).
+		// In Unity this stops only coroutines started by method name (StartCoroutine(string)), which the game never does:
+		// coroutines started from an IEnumerator go on, so here it stops nothing.
 		public void StopCoroutine(string methodName)
 		{
-			Engine.StopCoroutines(this, methodName, false);
 		}
 
 		public void StopAllCoroutines()
 		{
-			Engine.StopCoroutines(this, null, true);
+			Engine.StopCoroutines(this);
 		}
 
 		// Calls the method (public or private) after `time` seconds of scaled time.

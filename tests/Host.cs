@@ -1,0 +1,53 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the host program in a fresh process, as a player would, with a prefs file of its own.</summary>
+public sealed class Host : IDisposable
+{
+	public readonly string Folder = Path.Combine(Path.GetTempPath(), "gamehost-" + Guid.NewGuid().ToString("N"));
+	public string PrefsFile { get { return Path.Combine(Folder, "prefs.txt"); } }
+
+	public Host()
+	{
+		Directory.CreateDirectory(Folder);
+	}
+
+	/// <summary>Feeds the commands on standard input and returns everything the run printed.</summary>
+	public string Run(string commands, params string[] args)
+	{
+		ProcessStartInfo info = new ProcessStartInfo("dotnet")
+		{
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true,
+			WorkingDirectory = Folder,
+		};
+		info.ArgumentList.Add(typeof(Program).Assembly.Location);
+		info.ArgumentList.Add("--prefs");
+		info.ArgumentList.Add(PrefsFile);
+		foreach (string a in args) info.ArgumentList.Add(a);
+		using (Process p = Process.Start(info))
+		{
+			var err = p.StandardError.ReadToEndAsync();
+			p.StandardInput.Write(commands.Replace(";", "\n") + "\n");
+			p.StandardInput.Close();
+			string output = p.StandardOutput.ReadToEnd();
+			Assert.True(p.WaitForExit(240000), "host did not end");
+			return output + err.Result;
+		}
+	}
+
+	public string Prefs()
+	{
+		return File.ReadAllText(PrefsFile);
+	}
+
+	public void Dispose()
+	{
+		try { Directory.Delete(Folder, true); } catch (IOException) { }
+	}
+}
