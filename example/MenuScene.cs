@@ -172,7 +172,7 @@ public static class MenuScene
 		modes.panes.Add(Button<ChallengeModeButton>("ChallengeMode", modes.transform, 0, 0, 240, 160, "Challenge").transform);
 		modes.panes.Add(Btn("TrainingMode", modes.transform, 300, 0, 240, 160, "Training").transform);
 		modes.panes.Add(Btn("TournamentMode", modes.transform, 600, 0, 240, 160, "Tournament").transform);
-		Arrows("Mode", h, modes, 170);
+		Arrows("Mode", h, modes, 40);
 
 		TutorialPlayButton training = Button<TutorialPlayButton>("TrainingPlay", h, -450, -180, 200, 60, "Training");
 		Button<GooglePlayLoginButton>("SignIn", h, 450, -180, 200, 60, "Sign in");
@@ -187,7 +187,7 @@ public static class MenuScene
 			g.id = i;
 			groups.panes.Add(g.transform);
 		}
-		Arrows("Group", c, groups, 50);
+		Arrows("Group", c, groups, -100);
 
 		Transform l = levels.transform;
 		PaneSwipeNew levelCarousel = Carousel("LevelCarousel", l, 0, 0, ItemSpacing, 1280, 560);

@@ -77,7 +77,12 @@ public static class Program
 	{
 		GameObject go = Find(name);
 		if (go == null) return;
-		Camera cam = Engine.CameraShowing(go) ?? Camera.main;
+		Camera cam = Engine.CameraShowing(go);
+		if (cam == null)
+		{
+			Console.WriteLine("[Host] " + name + " is not on screen");
+			return;
+		}
 		Vector2 at = ScreenPoint(go, cam);
 		Engine.PointerDown(at);
 		Engine.Step(); Engine.Step();

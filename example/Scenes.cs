@@ -18,14 +18,15 @@ public static class Scenes
 		Object.DontDestroyOnLoad(popupCam.gameObject);
 		Build.Camera("LoaderCamera", null, Build.UIRegion - new Vector3(0, 5000, 0), true, -1);
 
+		// The loader wakes first: MainLoader's Awake shows it.
+		Loader loader = Build.Obj("Loader", null, 0, 5000).AddComponent<Loader>();
+		loader.loadingText = Build.Text("LoadingText", loader.transform, "Loading");
+
 		GameObject main = Build.Obj("MainLoader");
 		MainLoader mainLoader = main.AddComponent<MainLoader>();
 		main.AddComponent<Nationalities>();
 		mainLoader.inGameUI = LevelScene.BuildInGameUI();
 		mainLoader.tutorialUI = LevelScene.BuildTutorialUI();
-
-		Loader loader = Build.Obj("Loader", null, 0, 5000).AddComponent<Loader>();
-		loader.loadingText = Build.Text("LoadingText", loader.transform, "Loading");
 
 		PopupHelper popups = Build.Obj("PopupHelper").AddComponent<PopupHelper>();
 		MenuScene.BuildPopups(popups);

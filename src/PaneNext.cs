@@ -35,6 +35,7 @@ public class PaneNext : AbstractButton, IClickable
         }
 
         UpdateState();
+        controlledScript.OnSelect += index => UpdateState();
     }
 
     public void UpdateState()

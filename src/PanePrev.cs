@@ -18,6 +18,7 @@ public class PanePrev : AbstractButton, IClickable
     void Awake()
     {
         UpdateState();
+        controlledScript.OnSelect += index => UpdateState();
     }
     
     public void UpdateState()

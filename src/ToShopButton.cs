@@ -11,7 +11,9 @@ public class ToShopButton : BasicButton, IClickable
         AnalyticsOnEnable.dontSendFlag = true;
         base.OnClick();
         Debug.Log("click");
-        // Replaces the group 1 page with this button's shop page after the base switch.
+        // Replaces the group 1 page with this button's shop page after the base switch; Back
+        // returns to the page left here.
+        ShopUIController.lastShopPage = activePages[1];
         activePages[1].SetActive(false);
 
         activePages[1] = shopPage;
