@@ -1,9 +1,9 @@
 // The level's scenes: the loading screens, the challenge level with one blockers prefab per level,
 // the results screen (8) and the training level; and the prefabs scene 0 hands to the game
-// (the in-game UI, the player models, the fade plane). The level lies at the origin: the ball at
-// (0, 0.45, 0), the camera 10 m behind it, the goal plane at z = 11.4 (where the game places the
-// blockers), the ground at y = 0.
-using System.Collections.Generic;
+// (the in-game UI, the tutorial UI, the player models, the fade plane). The level lies at the
+// origin: the ball at (0, 0.41, 0), the camera 10 m behind it, the goal plane at z = 11.4 (where the
+// game places the blockers), the ground at y = 0. Its UI is in pixels at Build.UIRegion, under the
+// level's camera tagged UICamera.
 using UnityEngine;
 
 public static class LevelScene

@@ -90,7 +90,7 @@ public static class Program
 		Engine.Run(0.2f);
 	}
 
-	static void Swipe(Vector2 from, Vector2 to, float seconds)
+	static void Swipe(Vector2 from, Vector2 to, float seconds, float hold = 0)
 	{
 		int steps = Math.Max(2, (int)(seconds * 30));
 		Engine.PointerDown(from);
@@ -100,6 +100,7 @@ public static class Program
 			Engine.PointerMove(Vector2.Lerp(from, to, i / (float)steps));
 			Engine.Step();
 		}
+		Engine.Run(hold);
 		Engine.PointerUp(to);
 		Engine.Run(0.2f);
 	}
@@ -109,7 +110,8 @@ public static class Program
 		GameObject go = Find(name);
 		if (go == null) return;
 		Vector2 to = ScreenPoint(go, Camera.main);
-		Swipe(new Vector2(Screen.width / 2f, 20f), to, 0.2f);
+		// The level throws the ball a second after the touch, while the finger is still down.
+		Swipe(new Vector2(Screen.width / 2f, 20f), to, 0.3f, 0.9f);
 	}
 
 	static void Texts()

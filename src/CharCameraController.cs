@@ -20,6 +20,10 @@ public class CharCameraController : MonoBehaviour
 
 	public static void SetGender(Gender g)
 	{
+		if (g != shownGender)
+		{
+			Debug.Log("[CharCamera] Showing the " + g + " model");
+		}
 		shownGender = g;
 
 		if (instance != null)

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// On the in-game UI of a level (MainLoader.inGameUI): a tap released over a clickable UI object
-/// (layer 14, as in the menu) goes to its IClickable, such as PauseButton or a ball icon; Escape
+/// (layer 14, as in the menu) goes to its IClickable, such as PauseButton or a ball icon, and a tap
+/// on the ball menu's icon opens that menu; Escape
 /// opens or closes the pause popup.
 /// </summary>
 public class InGameUIClickController : MonoBehaviour
@@ -51,6 +52,12 @@ public class InGameUIClickController : MonoBehaviour
 			for (int i = 0; i < hits.Length; i++)
 			{
 				IClickable clickable = hits[i].collider.GetComponent(typeof(IClickable)) as IClickable;
+				// The ball menu's icon opens its menu.
+				BallMenu ballMenu = FindObjectOfType<BallMenu>();
+				if (ballMenu != null && hits[i].collider.gameObject == ballMenu.ballMenuIcon)
+				{
+					BallMenu.Open();
+				}
 				if (clickable != null)
 				{
 					Debug.Log("[InGameUI] click on " + hits[i].collider.name);
