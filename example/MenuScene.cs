@@ -84,12 +84,13 @@ public static class MenuScene
 		s.panes = new List<Transform>();
 		s.xPosVal = spacing;
 		s.offsetLastPaneN = s.offsetLastPaneW = 1;
+		go.AddComponent<ShownPrinter>().state = () => "at pane " + (0f - s.panes[0].localPosition.x / spacing).ToString("0.##");
 		return s;
 	}
 
 	static void Arrows(string prefix, Transform parent, PaneSwipeNew carousel, float y)
 	{
-		Texture active = new Texture2D(2, 2), inactive = new Texture2D(2, 2);
+		Texture active = new Texture2D(2, 2) { name = "active" }, inactive = new Texture2D(2, 2) { name = "inactive" };
 		PaneNext n = Button<PaneNext>(prefix + "Next", parent, 590, y, 80, 80, ">");
 		n.controlledScript = carousel;
 		n.activeTex = active;
@@ -98,6 +99,23 @@ public static class MenuScene
 		p.controlledScript = carousel;
 		p.activeTex = active;
 		p.inactiveTex = inactive;
+		foreach (Renderer r in new[] { n.renderer, p.renderer })
+			r.gameObject.AddComponent<ShownPrinter>().state = () => "looks " + (r.material.mainTexture != null ? r.material.mainTexture.name : "plain");
+	}
+
+	/// <summary>The host's report of what the player sees of an object: one line each time it settles on a new look.</summary>
+	public class ShownPrinter : MonoBehaviour
+	{
+		public System.Func<string> state;
+		string last, printed;
+
+		void LateUpdate()
+		{
+			string s = state();
+			if (s == last && s != printed) Debug.Log("[Host] " + name + " " + s);
+			if (s == last) printed = s;
+			last = s;
+		}
 	}
 
 	static TutorialPage TutPage(TutorialPageType type, Transform hilighted, string hint, bool hasNext = true)
@@ -152,6 +170,7 @@ public static class MenuScene
 		snapCounters.edge = SnapEdge.Right;
 		snapCounters.totalWidth = 300;
 		snapCounters.margin = 10;
+		counters.AddComponent<ShownPrinter>().state = () => "at screen x " + (counters.transform.position.x + Screen.width / 2f);
 
 		GameObject[] shopPages = ShopPages(shop);
 
@@ -205,7 +224,7 @@ public static class MenuScene
 		items.AddComponent<UIItemsController>();
 		items.AddComponent<tempScript>();
 
-		Tutorial(menu, toPlayer.transform, changeName, bar.Find("Home"), modes, training.transform, toChallenges.transform, groups.transform.Find("Group0"));
+		Tutorial(menu, toPlayer.transform, changeName, bar.Find("Home"), modes, training.transform, bar.Find("Back"), groups.transform.Find("Group0"));
 	}
 
 	static GameObject[] ShopPages(GameObject shopMain)
@@ -216,9 +235,13 @@ public static class MenuScene
 		GameObject[] pages = new GameObject[names.Length];
 		for (int i = 0; i < names.Length; i++)
 		{
-			PaneSwipeNew p = Carousel(names[i] + "Page", s, 0, 0, ItemSpacing, 1280, 400);
+			// Scaled by 1000 so that items not yet laid out (600 apart) lie under 0.8 apart, as PaneSwipeNew.OnEnable expects.
+			PaneSwipeNew p = Carousel(names[i] + "Page", s, 0, 0, ItemSpacing / 1000, 1.28f, 0.4f);
+			p.transform.localScale = Vector3.one * 1000;
 			pages[i] = p.gameObject;
-			Arrows(names[i], pages[i].transform, p, 0);
+			pages[i].AddComponent<AnalyticsOnEnable>().screenName = pages[i].name;
+			Arrows(names[i], s, p, 0);
+			s.Find(names[i] + "Next").parent = s.Find(names[i] + "Prev").parent = pages[i].transform;
 		}
 		// Tabs of group 1; the water page is the one ShopUIController.Init leaves shown.
 		for (int i = 0; i < names.Length; i++)
@@ -227,6 +250,8 @@ public static class MenuScene
 			tab.targetPage = pages[i];
 			tab.pageGroupID = 1;
 			tab.firstPage = i == 2;
+			Material m = tab.renderer.material;
+			tab.gameObject.AddComponent<ShownPrinter>().state = () => "shows the " + (m.mainTextureOffset.y == 0 ? "selected" : "plain") + " half";
 		}
 		// From inside the shop to its VIP page: group 1, so the main page's back chain stays.
 		ToShopButton toVip = Button<ToShopButton>("GetVipCards", s, 450, -280, 200, 60, "Get VIP cards");
@@ -330,7 +355,7 @@ public static class MenuScene
 		return changeName.transform;
 	}
 
-	static void Tutorial(Transform menu, Transform toPlayer, Transform changeName, Transform home, PaneSwipeNew modes, Transform training, Transform toChallenges, Transform group0)
+	static void Tutorial(Transform menu, Transform toPlayer, Transform changeName, Transform home, PaneSwipeNew modes, Transform training, Transform back, Transform group0)
 	{
 		GameObject root = Build.Obj("Tutorial", menu);
 		TutorialController tc = root.AddComponent<TutorialController>();
@@ -361,9 +386,10 @@ public static class MenuScene
 		};
 		tc.pages[0].timeout = 2;
 		tc.pages[4].controlledScript = modes;
+		// Part 2 starts on the levels page BackFromLevel opens after the training.
 		tc.part2pages = new TutorialPage[]
 		{
-			TutPage(TutorialPageType.Click, toChallenges, "Now play the challenges."),
+			TutPage(TutorialPageType.Click, back, "Back to the level groups."),
 			TutPage(TutorialPageType.Click, group0, "Choose a group of levels."),
 			TutPage(TutorialPageType.Tap, null, "Win cups to open more levels. Tap to go on."),
 			TutPage(TutorialPageType.PopupWait, null, "Good luck!", false),

@@ -400,6 +400,12 @@ public class GameDataHolder : MonoBehaviour
 			mainLoader.playerPrefsController.SaveAchievementInfo(acI);
 		}
 		
+		// The player too: ball stock taken in a level or given as a reward is saved through here.
+		if (PlayerDataHolder.instance != null && PlayerDataHolder.instance.player != null)
+		{
+			mainLoader.playerPrefsController.SavePlayerData(PlayerDataHolder.instance.player);
+		}
+
 		// Flushes saved values once after all writes.
 		SecurePrefs.Save();
 		yield return null;

@@ -14,6 +14,7 @@ public class RatingPopup : MonoBehaviour
 
 	public static void Create ()
 	{
+		Instantiate (Resources.Load (prefabPath));
 	}
 
 	/// <summary>

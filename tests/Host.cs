@@ -41,6 +41,17 @@ public sealed class Host : IDisposable
 		}
 	}
 
+	/// <summary>Writes a save with both tutorial parts done, through the game's own SecurePrefs.</summary>
+	public void TutorialDone()
+	{
+		UnityEngine.Engine.Reset();
+		UnityEngine.Engine.PrefsFile = PrefsFile;
+		SecurePrefs.SetInt("tutorial.part1_completed", 1);
+		SecurePrefs.SetInt("tutorial.part2_completed", 1);
+		UnityEngine.PlayerPrefs.Save();
+		UnityEngine.Engine.PrefsFile = null;
+	}
+
 	public string Prefs()
 	{
 		return File.ReadAllText(PrefsFile);

@@ -37,15 +37,18 @@ public class StartTests
 	}
 
 	[Fact]
-	public void MenuTracksPlayInTurn()
+	public void MenuTracksAlternateAndLevelCrowdStops()
 	{
 		using (Host host = new Host())
 		{
-			string log = host.Run("wait 20;quit");
+			System.IO.File.WriteAllText(host.PrefsFile, "globalScore=7\n");
+			string log = host.Run("wait 12;click ToChallenges;click Group0;wait 1;click Play;wait 12;shoot Shield1;wait 4;shoot Shield2;wait 4;click ClaimButton;wait 8;quit");
 			int second = log.IndexOf("playing second music(msc_menu2)");
 			int first = log.IndexOf("playing second music(msc_menu1)", second + 1);
 			Assert.True(second > 0 && first > 0, log);
 			Assert.Contains("playing second music(msc_menu2)", log.Substring(first));
+			Assert.Contains("stopping msc_stadiumCrowdIdle_01", log);
+			Assert.DoesNotContain("No sound found", log);
 			Assert.DoesNotContain("EXCEPTION", log);
 		}
 	}

@@ -1,6 +1,7 @@
 // Stand-in for the game-side interstitial/banner ad manager. No network: online, an interstitial
 // caches at once; shows and banners are logged and kept as state. A purchase turns ads off for
-// good ("ads_enabled" in SecurePrefs).
+// good: "ads_enabled" in SecurePrefs, which the game seeds with 0 for every player, so 0 means ads on
+// and the stand-in marks a purchase with 1.
 using UnityEngine;
 
 public static class AdManager
@@ -17,7 +18,7 @@ public static class AdManager
 
 	public static void Init()
 	{
-		adsEnabled = SecurePrefs.GetInt("ads_enabled", 1) != 0;
+		adsEnabled = SecurePrefs.GetInt("ads_enabled", 0) == 0;
 		losesCount = SecurePrefs.GetInt("GlobalLosesCnt", 0);
 		Debug.Log("[AdManager] Init, ads enabled: " + adsEnabled);
 	}
@@ -73,7 +74,7 @@ public static class AdManager
 	{
 		adsEnabled = false;
 		bannerShown = false;
-		SecurePrefs.SetInt("ads_enabled", 0);
+		SecurePrefs.SetInt("ads_enabled", 1);
 		SecurePrefs.Save();
 		Debug.Log("[AdManager] Ads disabled");
 	}

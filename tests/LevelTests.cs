@@ -1,0 +1,157 @@
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 4 (choose a level) and 5 (play a challenge), and the rules they rest on.</summary>
+public class LevelTests
+{
+	const string ToGroup0 = "wait 12;click ToChallenges;click Group0;wait 1;";
+
+	[Fact]
+	public void FirstGroupFirstLevelShowsItsDetails()
+	{
+		using (Host host = new Host())
+		{
+			host.TutorialDone();
+			string log = host.Run(ToGroup0 + "click Details;texts;quit");
+			Assert.Contains("[CountrySelectionController] Showing group 0, levels from 0", log);
+			Assert.Contains("[Text] LevelInfoName: Level 1", log);
+			Assert.Contains("[Text] Req2Shots: in 2 shots or less", log);
+			Assert.Contains("[Text] Reward2_1Cnt: x2", log);
+			Assert.Contains("[Text] LevelName: Level 2", log);
+			Assert.Contains("[Text] RequiredPoints: 2", log);
+			Assert.DoesNotContain("EXCEPTION", log);
+		}
+	}
+
+	[Fact]
+	public void WinLevelClaimAndBackToMenuWithCupsSaved()
+	{
+		using (Host host = new Host())
+		{
+			host.TutorialDone();
+			string log = host.Run(ToGroup0 + "texts;click Play;wait 2.5;swipe 640 500 640 500 0.1;wait 4;" +
+				"shoot Shield1;wait 4;shoot Shield2;wait 6;texts;click ClaimButton;wait 2;texts;quit");
+			Assert.DoesNotContain("EXCEPTION", log);
+			Assert.Contains("[GamePlayController] Loading level: type challengeLevel, ID 0", log);
+			int skipped = log.IndexOf("reseting animation");
+			Assert.True(skipped > 0 && skipped < log.IndexOf("> shoot Shield1"), "a tap skips the intro");
+			int claim = log.IndexOf("> click ClaimButton");
+			string results = log.Substring(0, claim), menu = log.Substring(claim);
+			Assert.Contains("[Text] WinLooseText: You Won !", results);
+			Assert.Contains("[Text] InShotsText: / 2 shots", results);
+			Assert.Contains("[Text] Reward2Num: 3", results);
+			Assert.Contains("[Text] ClaimText: Claim", results);
+			Assert.Contains("[BackFromLevel] back from level 0, group 0, list position 0", menu);
+			Assert.Contains("[Text] LevelCups: 2/3", menu);
+			Assert.Contains("[Text] CupCount: 2", menu);
+			int water = int.Parse(Regex.Match(log, @"\[Text\] WaterCount: (\d+)").Groups[1].Value);
+
+			Engine.Reset();
+			Engine.PrefsFile = host.PrefsFile;
+			Engine.LoadPrefs();
+			Level saved = null;
+			GlobalHelper.StringToLevel(ref saved, SecurePrefs.GetString("challengeLevel0"));
+			Assert.Equal((2, water + 3, 2), (SecurePrefs.GetInt("globalScore"), SecurePrefs.GetInt("waterBottles"), saved.scoreTrophies));
+			Engine.PrefsFile = null;
+		}
+	}
+
+	/// <summary>The game started in-process with the tutorial done, in level 0 (5 shots, 2 shields;
+	/// gold in 1 shot, silver 2, bronze 3) with the given earlier best.</summary>
+	static LevelControllerChallenge Level0(int best = 0)
+	{
+		Boot();
+		GameDataHolder.instance.challengeLevels[0].scoreTrophies = best;
+		GamePlayController.instance.LoadLevel(ELevelType.challengeLevel, 0);
+		Engine.Run(3);
+		return (LevelControllerChallenge)LevelController.instance;
+	}
+
+	static void Boot()
+	{
+		Engine.Reset();
+		Engine.PrefsFile = null;
+		SecurePrefs.SetInt("tutorial.part1_completed", 1);
+		SecurePrefs.SetInt("tutorial.part2_completed", 1);
+		Scenes.Register();
+		Engine.LoadScene(0);
+		Engine.Run(12);
+	}
+
+	static LevelResults Evaluate(LevelControllerChallenge lc, int shotsFired)
+	{
+		lc.shotsLeft = lc.thisLevel.maxShots - shotsFired;
+		typeof(LevelControllerChallenge).GetMethod("EvaluateGame2", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lc, null);
+		return GameDataHolder.instance.lastResults;
+	}
+
+	[Theory]
+	[InlineData(1, 0, 3, 3, 3, 1)]
+	[InlineData(2, 0, 2, 2, 3, 0)]
+	[InlineData(3, 0, 1, 1, 1, 0)]
+	[InlineData(4, 0, 0, 0, 0, 0)]
+	[InlineData(1, 2, 3, 1, 0, 1)]
+	[InlineData(2, 2, 2, 0, 0, 0)]
+	public void WinScoresByShotsAndPaysOnlyTiersAboveTheEarlierBest(int shots, int best, int score, int cups, int water, int vip)
+	{
+		LevelControllerChallenge lc = Level0(best);
+		PlayerDataHolder p = PlayerDataHolder.instance;
+		var before = (p.globalScore, p.waterBottles, p.premiumPoints);
+		lc.activeBlockers.Clear();
+		LevelResults r = Evaluate(lc, shots);
+		Assert.True(r.won);
+		Assert.Equal(score, r.score);
+		Assert.Equal((before.globalScore + cups, before.waterBottles + water, before.premiumPoints + vip), (p.globalScore, p.waterBottles, p.premiumPoints));
+		Assert.Equal(System.Math.Max(score, best), lc.thisLevel.scoreTrophies);
+	}
+
+	[Fact]
+	public void EvaluationWinsOnAllTargetsAndLosesOnShotsOrTntBeforeAShield()
+	{
+		LevelControllerChallenge lc = Level0();
+		Blocker shield = lc.activeBlockers[0], tnt = new Blocker { blockerType = Type.BoxTNTMedium };
+		lc.reactOnContact(shield);
+		lc.reactOnContact(tnt);
+		Evaluate(lc, 4);
+		Assert.Equal((int)ELevels.level, Application.loadedLevel);
+		Assert.False(Evaluate(lc, 5).won);
+		Assert.Equal((int)ELevels.results, Application.loadedLevel);
+
+		lc = Level0();
+		lc.reactOnContact(tnt);
+		foreach (Blocker b in new System.Collections.Generic.List<Blocker>(lc.activeBlockers.Values)) lc.reactOnContact(b);
+		Assert.False(Evaluate(lc, 1).won);
+
+		lc = Level0();
+		foreach (Blocker b in new System.Collections.Generic.List<Blocker>(lc.activeBlockers.Values)) lc.reactOnContact(b);
+		Assert.True(Evaluate(lc, 5).won);
+	}
+
+	[Fact]
+	public void BoxAndTntHitsCountOncePerObject()
+	{
+		LevelControllerChallenge lc = Level0();
+		foreach (int id in new[] { 7, 7, 8 })
+		{
+			lc.BoxCounterIncrease(id);
+			lc.TNTCounterIncrease(id);
+		}
+		Assert.Equal((2, 2), (SecurePrefs.GetInt("BoxHits"), SecurePrefs.GetInt("TNT")));
+	}
+
+	[Fact]
+	public void GroupLockedByPointsStaysShutUnlessOpenedBefore()
+	{
+		Boot();
+		CountrySelectionController country = Object.FindObjectOfType<CountrySelectionController>();
+		CountrySelectionController.SelectLevelGroup(1);
+		Assert.False(country.levelsPage.activeSelf);
+		Assert.False(PlayerDataHolder.instance.alreadyUnlockedGroups[1]);
+		PlayerDataHolder.instance.alreadyUnlockedGroups[1] = true;
+		CountrySelectionController.SelectLevelGroup(1);
+		Assert.True(country.levelsPage.activeSelf);
+		Assert.Equal(12, country.levelsCarousel.panes[0].GetComponent<LevelHelper>().l.ID);
+	}
+}

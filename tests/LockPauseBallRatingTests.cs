@@ -1,0 +1,208 @@
+using System;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 6 (locks), 7 (pause), 8 (special balls) and 12 (rating prompt), and the rules they rest on.</summary>
+public class LockPauseBallRatingTests
+{
+	const string Group0 = "wait 12;click ToChallenges;click Group0;wait 1;";
+	const string Retreat = "click Play;wait 8;key Escape;click PopupBtn2;wait 5;click ClaimButton;wait 4;";
+
+	/// <summary>Changes (or reads) the host's save in-process through the game's own SecurePrefs.</summary>
+	static void Save(Host host, Action change)
+	{
+		Engine.Reset();
+		Engine.PrefsFile = host.PrefsFile;
+		Engine.LoadPrefs();
+		change();
+		PlayerPrefs.Save();
+		Engine.PrefsFile = null;
+	}
+
+	static string[] Texts(string log)
+	{
+		return log.Split("> texts");
+	}
+
+	[Fact]
+	public void TriesRunOutThenWaterSkipsAndVipCardsUnlock()
+	{
+		using (Host host = new Host())
+		{
+			host.TutorialDone();
+			Save(host, () => { SecurePrefs.SetInt("waterBottles", 0); SecurePrefs.SetInt("premiumPoints", 3); SecurePrefs.SetInt("HasRated", 1); });
+			Assert.Contains("tries left: 0", host.Run(Group0 + Retreat + Retreat + Retreat + "quit"));
+			string[] t = Texts(host.Run(Group0 + "texts;click WaterUnlock;texts;click PopupBtn2;wait 1;quit"));
+			Assert.Matches(@"Timer: 9:5\d", t[1]);
+			Assert.DoesNotContain("PlayText", t[1]);
+			Assert.Contains("PopupText: You don't have enough water bottles.", t[2]);
+			Assert.Contains("[AnalGooglePlug] Screen: ShopWaterPage", t[2]);
+
+			Save(host, () => SecurePrefs.SetInt("waterBottles", 3));
+			string log = host.Run(Group0 + "click WaterUnlock;texts;click PopupBtn1;wait 1;texts;" +
+				"click LevelNext;click LevelNext;click LevelNext;click LevelNext;click VipUnlock;texts;click PopupBtn1;" +
+				"click LevelPrev;click VipUnlock;texts;click PopupBtn1;wait 2;texts;quit");
+			t = Texts(log);
+			Assert.Contains("PopupText: Do you want to skip waiting time", t[1]);
+			Assert.Contains("[Text] PlayText: Play", t[2]);
+			Assert.Contains("[Text] WaterCount: 1", t[2]);
+			Assert.DoesNotContain("Timer:", t[2]);
+			Assert.Contains("PopupText: You don't have enough vip cards.", t[3]);
+			Assert.Contains("[Text] VipCost: 3", t[3]);
+			Assert.Contains("PopupText: Do you want to unlock this level", t[4]);
+			Assert.Contains("Levels_unlock_vip/level_3/1/", t[4]);
+			Assert.Contains("[Text] VipCount: 0", t[5]);
+			Assert.Contains("PopupText: If you want to play more get VIP cards or water bottles.", t[5]);
+			Assert.DoesNotContain("EXCEPTION", log);
+		}
+	}
+
+	[Fact]
+	public void PauseThenResumePlaysOnAndRetreatLoses()
+	{
+		using (Host host = new Host())
+		{
+			host.TutorialDone();
+			string[] t = Texts(host.Run(Group0 + "click Play;wait 8;click PauseButton;texts;click PopupBtn1;shoot Shield1;wait 4;" +
+				"texts;key Escape;click PopupBtn2;wait 5;texts;quit"));
+			Assert.Contains("PopupText: Game Paused", t[1]);
+			Assert.Contains("[Ball] shot from", t[1]);
+			Assert.Contains("ShotsText: Shots: 4", t[2]);
+			Assert.Contains("WinLooseText: You Lost !", t[3]);
+		}
+	}
+
+	[Fact]
+	public void BonusBallCostsNoShotAndLeavesTheStock()
+	{
+		using (Host host = new Host())
+		{
+			host.TutorialDone();
+			Player p = new Player { isHumanPlayer = true };
+			p.AddBall(BallType.Bonus, 3);
+			Save(host, () => SecurePrefs.SetString("PlayerData", GlobalHelper.PlayerToString(p)));
+			string[] t = Texts(host.Run(Group0 + "click Play;wait 8;click BallMenuButton;texts;swipe 380 200 380 200 0.1;shoot Shield1;wait 4;texts;quit"));
+			Assert.Contains("BallIconCount: 3", t[1]);
+			Assert.Contains("[BallIconHelper] Ball chosen: Bonus", t[1]);
+			Assert.Contains("[Ball] shot from", t[1]);
+			Assert.Contains("ShotsText: Shots: 5", t[2]);
+			Save(host, () => Assert.Equal(2, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Bonus)));
+		}
+	}
+
+	[Fact]
+	public void RatingShowsOnceAfterSecondChallengeAndEachAnswerActs()
+	{
+		using (Host host = new Host())
+		{
+			host.TutorialDone();
+			string[] t = Texts(host.Run(Group0 + Retreat + "texts;" + Retreat + "texts;click PopupBtn3;" + Retreat + "texts;quit"));
+			Assert.DoesNotContain("How would you rate", t[1]);
+			Assert.Contains("PopupText: How would you rate the game?", t[2]);
+			Assert.DoesNotContain("How would you rate", t[3]);
+			t = Texts(host.Run(Group0 + Retreat + "click PopupBtn1;texts;quit"));
+			Assert.Contains("PopupText: Thanks!", t[1]);
+			Assert.Contains("HasRated=2", host.Prefs());
+		}
+		using (Host host = new Host())
+		{
+			host.TutorialDone();
+			Save(host, () => SecurePrefs.SetInt("RateSessions", 1));
+			Assert.Contains("[Application] OpenURL market://details?id=", host.Run(Group0 + Retreat + "click PopupBtn2;quit"));
+			Assert.Contains("HasRated=1", host.Prefs());
+		}
+	}
+
+	static Level Levels(int score)
+	{
+		Engine.Reset();
+		GameDataHolder.instance = new GameObject().AddComponent<GameDataHolder>();
+		GameDataHolder.instance.gameObject.SetActive(false); // no saving without the loader
+		PlayerDataHolder.instance = new GameObject().AddComponent<PlayerDataHolder>();
+		PlayerDataHolder.instance.globalScore = score;
+		for (int i = 0; i < 24; i++)
+		{
+			Level l = new Level { requiredPoints = 2 * i, costToUnlockPremium = 1, isLockedByPoints = i > 0, group = i / 12, coolDownTime = 600, tries = 3, costToUnlockWater = 2 };
+			l.SetID(i);
+			GameDataHolder.instance.challengeLevels[i] = l;
+		}
+		GameDataHolder.instance.levelGroups[0] = new LevelGroup { firstLevelID = 0 };
+		GameDataHolder.instance.levelGroups[1] = new LevelGroup { firstLevelID = 12 };
+		return GameDataHolder.instance.challengeLevels[14];
+	}
+
+	[Fact]
+	public void VipSumWalksBackToTheFirstOpenLevel()
+	{
+		Assert.Equal(14, Levels(0).CalculateVipsToUnlock());
+		GameDataHolder.instance.challengeLevels[5].isLockedByPoints = false;
+		Assert.Equal(9, GameDataHolder.instance.challengeLevels[14].CalculateVipsToUnlock());
+		Assert.Equal(4, Levels(20).CalculateVipsToUnlock());
+	}
+
+	[Fact]
+	public void CooldownStartsWhenTriesRunOutAndEndsWithTriesBack()
+	{
+		Level l = Levels(0);
+		Assert.False(l.TimeLockCheck(false, false));
+		l.triesLeft = 0;
+		Assert.True(l.TimeLockCheck(false, false));
+		Assert.InRange(l.CompreTimeInLockDown().TotalSeconds, 590, 600);
+		l.coolDownTimePoint = DateTime.Now.AddSeconds(-1);
+		Assert.False(l.TimeLockCheck(false, false));
+		Assert.Equal((3, false), (l.triesLeft, l.isLockedByTime));
+		GameDataHolder.instance.levelGroups[1].allCompleted = true;
+		l.triesLeft = 0;
+		Assert.False(l.TimeLockCheck(false, false));
+	}
+
+	[Fact]
+	public void WaterUnlockRefillsTriesWhenThereIsEnoughWater()
+	{
+		Level l = Levels(0);
+		l.triesLeft = 0;
+		l.StartCoolDown();
+		PlayerDataHolder.instance.waterBottles = 1;
+		Assert.False(l.HasEnoughWaterToSkip() || l.WaterUnlock());
+		PlayerDataHolder.instance.waterBottles = 3;
+		Assert.True(l.WaterUnlock());
+		Assert.Equal((3, false, 1), (l.triesLeft, l.isLockedByTime, PlayerDataHolder.instance.waterBottles));
+	}
+
+	[Fact]
+	public void BallChoiceIsIgnoredWhileAShotFlies()
+	{
+		Engine.Reset();
+		LevelControllerChallenge lc = Engine.RegisterPrefab("test/lc", () => new GameObject().AddComponent<LevelControllerChallenge>().gameObject).GetComponent<LevelControllerChallenge>();
+		typeof(LevelController).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, lc);
+		lc.canShoot = false;
+		LevelControllerChallenge.ballType = BallType.Bonus;
+		Assert.Equal(BallType.Basic, LevelControllerChallenge.ballType);
+	}
+
+	[Theory]
+	[InlineData(0, 0, 2)]
+	[InlineData(4, 0, 1)]
+	[InlineData(4, 2, 5)]
+	public void RatingThresholdDependsOnTheSession(int sessions, int rated, int challengesToShow)
+	{
+		Engine.Reset();
+		SecurePrefs.SetInt("RateSessions", sessions);
+		SecurePrefs.SetInt("HasRated", rated);
+		foreach (FieldInfo f in typeof(RatingManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+			if (!f.IsLiteral) f.SetValue(null, Activator.CreateInstance(f.FieldType));
+		RatingManager.Init();
+		int n = 0;
+		while (!RatingManager.ShouldShow() && n < 5)
+		{
+			RatingManager.IncrementChallengeCount();
+			n++;
+		}
+		Assert.Equal(challengesToShow, n);
+		RatingManager.HasShown();
+		Assert.False(RatingManager.ShouldShow());
+		Assert.Equal(sessions + 1, SecurePrefs.GetInt("RateSessions"));
+	}
+}
