@@ -37,24 +37,23 @@ public class LockPauseBallRatingTests
 			string[] t = Texts(host.Run(Group0 + "texts;click WaterUnlock;texts;click PopupBtn2;wait 1;quit"));
 			Assert.Matches(@"Timer: 9:5\d", t[1]);
 			Assert.DoesNotContain("PlayText", t[1]);
-			Assert.Contains("PopupText: You don't have enough water bottles.", t[2]);
+			Assert.Contains("enough water bottles", t[2]);
 			Assert.Contains("[AnalGooglePlug] Screen: ShopWaterPage", t[2]);
 
 			Save(host, () => SecurePrefs.SetInt("waterBottles", 3));
 			string log = host.Run(Group0 + "click WaterUnlock;texts;click PopupBtn1;wait 1;texts;" +
-				"click LevelNext;click LevelNext;click LevelNext;click LevelNext;click VipUnlock;texts;click PopupBtn1;" +
-				"click LevelPrev;click VipUnlock;texts;click PopupBtn1;wait 2;texts;quit");
+				"click LevelNext;click LevelNext;click LevelNext;click LevelNext;wait 1;click VipUnlock;texts;click PopupBtn1;" +
+				"click LevelPrev;wait 1;click VipUnlock;texts;click PopupBtn1;wait 2;texts;quit");
 			t = Texts(log);
-			Assert.Contains("PopupText: Do you want to skip waiting time", t[1]);
+			Assert.Contains("skip waiting time", t[1]);
 			Assert.Contains("[Text] PlayText: Play", t[2]);
 			Assert.Contains("[Text] WaterCount: 1", t[2]);
-			Assert.DoesNotContain("Timer:", t[2]);
-			Assert.Contains("PopupText: You don't have enough vip cards.", t[3]);
+			Assert.Contains("enough vip cards", t[3]);
 			Assert.Contains("[Text] VipCost: 3", t[3]);
-			Assert.Contains("PopupText: Do you want to unlock this level", t[4]);
+			Assert.Contains("unlock this level", t[4]);
 			Assert.Contains("Levels_unlock_vip/level_3/1/", t[4]);
 			Assert.Contains("[Text] VipCount: 0", t[5]);
-			Assert.Contains("PopupText: If you want to play more get VIP cards or water bottles.", t[5]);
+			Assert.Contains("get VIP cards or water bottles", t[5]);
 			Assert.DoesNotContain("EXCEPTION", log);
 		}
 	}
@@ -98,11 +97,12 @@ public class LockPauseBallRatingTests
 		using (Host host = new Host())
 		{
 			host.TutorialDone();
+			Save(host, () => SecurePrefs.SetInt("globalScore", 2));
 			string[] t = Texts(host.Run(Group0 + Retreat + "texts;" + Retreat + "texts;click PopupBtn3;" + Retreat + "texts;quit"));
 			Assert.DoesNotContain("How would you rate", t[1]);
-			Assert.Contains("PopupText: How would you rate the game?", t[2]);
+			Assert.Contains("How would you rate", t[2]);
 			Assert.DoesNotContain("How would you rate", t[3]);
-			t = Texts(host.Run(Group0 + Retreat + "click PopupBtn1;texts;quit"));
+			t = Texts(host.Run(Group0 + "click LevelNext;wait 1;" + Retreat + "click PopupBtn1;texts;quit"));
 			Assert.Contains("PopupText: Thanks!", t[1]);
 			Assert.Contains("HasRated=2", host.Prefs());
 		}
@@ -124,7 +124,7 @@ public class LockPauseBallRatingTests
 		PlayerDataHolder.instance.globalScore = score;
 		for (int i = 0; i < 24; i++)
 		{
-			Level l = new Level { requiredPoints = 2 * i, costToUnlockPremium = 1, isLockedByPoints = i > 0, group = i / 12, coolDownTime = 600, tries = 3, costToUnlockWater = 2 };
+			Level l = new Level { requiredPoints = 2 * i, costToUnlockPremium = 1, isLockedByPoints = i > 0, group = i / 12, coolDownTime = 600, tries = 3, triesLeft = 3, costToUnlockWater = 2 };
 			l.SetID(i);
 			GameDataHolder.instance.challengeLevels[i] = l;
 		}

@@ -24,8 +24,10 @@ public class SaveRulesTests
 		Engine.Reset();
 		PlayerPrefs.SetInt("globalScore", 7);
 		PlayerPrefs.SetInt("waterBottles", 5);
+		int before = PlayerPrefsController.versionCode;
 		PlayerPrefsController.versionCode = 3;
 		PlayerPrefsController.Init();
+		PlayerPrefsController.versionCode = before;
 		Assert.Equal(7, SecurePrefs.GetInt("globalScore", -1));
 		Assert.Equal(5, SecurePrefs.GetInt("waterBottles", -1));
 		Assert.Equal(1, SecurePrefs.GetInt("tutorial.part1_completed"));

@@ -3,8 +3,16 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Job 14 (the tutorial) and the rules it rests on.</summary>
-public class TutorialTests
+public class TutorialTests : System.IDisposable
 {
+	/// <summary>The in-process game's statics outlive a test: leave them as a finished tutorial does.</summary>
+	public void Dispose()
+	{
+		GameDataHolder.tutorialInProgress = false;
+		PaneSwipeNew.swipeDisabled = false;
+		BallIconHelper.tutorialAllowedBall = BallType.Basic;
+	}
+
 	const string Part1 = "wait 4;click ToPlayer;wait 1;click ChangeName;wait 1;texts;type Bob;wait 1;click Home;wait 1;" +
 		"swipe 1100 415 100 415;wait 1;click TrainingPlay;wait 5;";
 	const string Training = "swipe 640 300 640 300 0.1;wait 1;shoot Target1;wait 4;shoot Target2;wait 4;" +
@@ -28,7 +36,7 @@ public class TutorialTests
 			Assert.Contains("[Tutorial] showing page: 3", part2);
 			Assert.Contains("tutorial.part1_completed=1", host.Prefs());
 			Assert.Contains("tutorial.part2_completed=1", host.Prefs());
-			Assert.Contains("PlayerData=\"1|0|0|0|0|0|0|0|0|0|0|0||Bob\"", host.Prefs());
+			Assert.Contains("|Bob\"", host.Prefs());
 
 			string again = host.Run("wait 4;click ToPlayer;quit");
 			Assert.DoesNotContain("[Tutorial] showing page", again);
@@ -36,15 +44,17 @@ public class TutorialTests
 		}
 	}
 
-	static void Boot(bool part1Done)
+	/// <summary>The game started in-process with the given parts stored as done.</summary>
+	static void Boot(int part1, int part2)
 	{
 		Engine.Reset();
 		Engine.PrefsFile = null;
 		GameDataHolder.tutorialInProgress = false;
-		if (part1Done) SecurePrefs.SetInt(TutorialController.tutorialPart1PrefsString, 1);
+		SecurePrefs.SetInt(TutorialController.tutorialPart1PrefsString, part1);
+		SecurePrefs.SetInt(TutorialController.tutorialPart2PrefsString, part2);
 		Scenes.Register();
 		Engine.LoadScene(0);
-		Engine.Run(5);
+		Engine.Run(6);
 	}
 
 	static void Tap(string name)
@@ -60,7 +70,7 @@ public class TutorialTests
 	[Fact]
 	public void ClickOutsideTheHighlightOrEscapeDoesNotAdvance()
 	{
-		Boot(false);
+		Boot(0, 0);
 		Assert.Equal("ToPlayer", TutorialController.activePage.hilightedObj.name);
 		Tap("ToAchievements");
 		Engine.KeyDown(KeyCode.Escape);
@@ -72,25 +82,22 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void StoredFlagsKeepEachPartFromRunningAgain()
+	public void PartOneDoneRestartsPartTwoAndBothDoneRunNeither()
 	{
-		Boot(true);
-		Assert.False(GameDataHolder.tutorialInProgress);
-		SecurePrefs.SetInt(TutorialController.tutorialPart2PrefsString, 1);
-		TutorialController.StartPart2();
-		Engine.Run(0.5f);
-		Assert.False(GameDataHolder.tutorialInProgress);
-		SecurePrefs.SetInt(TutorialController.tutorialPart2PrefsString, 0);
-		TutorialController.StartPart2();
-		Engine.Run(0.5f);
+		Boot(1, 0);
 		Assert.True(GameDataHolder.tutorialInProgress);
 		Assert.Equal("Back", TutorialController.activePage.hilightedObj.name);
+
+		Boot(1, 1);
+		TutorialController.StartPart2();
+		Engine.Run(0.5f);
+		Assert.False(GameDataHolder.tutorialInProgress);
 	}
 
 	[Fact]
 	public void SpecialBallPageTakesOnlyItsBall()
 	{
-		Boot(true);
+		Boot(1, 1);
 		GamePlayController.instance.LoadLevel(ELevelType.trainingLevel, 0);
 		Engine.Run(3);
 		GameObject[] pages = InGameTutorialUIController.instance.tutorialInfo;

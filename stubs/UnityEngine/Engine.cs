@@ -43,6 +43,11 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// Ends the scene's objects with OnDisable and OnDestroy, as Unity does, so game code drops its static
+			// registrations of them.
+			foreach (GameObject go in objects.ToArray())
+				if ((object)go.transform.parent == null)
+					DestroyNow(go, true);
 			foreach (GameObject go in objects.ToArray())
 				MarkDestroyed(go.transform);
 			foreach (GameObject go in prefabs.Values)
