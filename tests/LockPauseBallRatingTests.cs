@@ -191,8 +191,9 @@ public class LockPauseBallRatingTests
 		Engine.Reset();
 		SecurePrefs.SetInt("RateSessions", sessions);
 		SecurePrefs.SetInt("HasRated", rated);
-		foreach (FieldInfo f in typeof(RatingManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-			if (!f.IsLiteral) f.SetValue(null, Activator.CreateInstance(f.FieldType));
+		Action reset = () => { foreach (FieldInfo f in typeof(RatingManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+			if (!f.IsLiteral) f.SetValue(null, Activator.CreateInstance(f.FieldType)); };
+		reset();
 		RatingManager.Init();
 		int n = 0;
 		while (!RatingManager.ShouldShow() && n < 5)
@@ -204,5 +205,6 @@ public class LockPauseBallRatingTests
 		RatingManager.HasShown();
 		Assert.False(RatingManager.ShouldShow());
 		Assert.Equal(sessions + 1, SecurePrefs.GetInt("RateSessions"));
+		reset();
 	}
 }

@@ -37,7 +37,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void MenuTracksAlternateAndLevelCrowdStops()
+	public void MenuTracksAlternateAndLevelPlaysCrowdAndEffects()
 	{
 		using (Host host = new Host())
 		{
@@ -47,7 +47,10 @@ public class StartTests
 			int first = log.IndexOf("playing second music(msc_menu1)", second + 1);
 			Assert.True(second > 0 && first > 0, log);
 			Assert.Contains("playing second music(msc_menu2)", log.Substring(first));
-			Assert.Contains("stopping msc_stadiumCrowdIdle_01", log);
+			Assert.Contains("[AudioSource] play msc_stadiumCrowdIdle_01 (loop)", log);
+			Assert.Contains("[AudioSource] play snd_ballKick", log);
+			Assert.Contains("[AudioSource] play snd_crowdGoal", log);
+			Assert.Contains("[AudioSource] stop msc_stadiumCrowdIdle_01", log);
 			Assert.DoesNotContain("No sound found", log);
 			Assert.DoesNotContain("EXCEPTION", log);
 		}

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AudioSource (Unity 4): keeps what is asked of it; playing lasts the clip's length in
-// scaled time unless it loops. No sound.
+// scaled time unless it loops. No sound: each Play and Stop logs one line.
 namespace UnityEngine
 {
 	public class AudioSource : Behaviour
@@ -20,10 +20,13 @@ namespace UnityEngine
 		{
 			playing = true;
 			startedAt = Time.time;
+			Debug.Log("[AudioSource] play " + (clip != null ? clip.name : "nothing") + (loop ? " (loop)" : ""));
 		}
 
 		public void Stop()
 		{
+			if (playing && clip != null)
+				Debug.Log("[AudioSource] stop " + clip.name);
 			playing = false;
 		}
 	}
