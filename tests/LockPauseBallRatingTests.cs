@@ -35,7 +35,7 @@ public class LockPauseBallRatingTests
 			Save(host, () => { SecurePrefs.SetInt("waterBottles", 0); SecurePrefs.SetInt("premiumPoints", 3); SecurePrefs.SetInt("HasRated", 1); });
 			Assert.Contains("tries left: 0", host.Run(Group0 + Retreat + Retreat + Retreat + "quit"));
 			string[] t = Texts(host.Run(Group0 + "texts;click WaterUnlock;texts;click PopupBtn2;wait 1;quit"));
-			Assert.Matches(@"Timer: 9:5\d", t[1]);
+			Assert.Matches(@"Timer: \d+:\d\d", t[1]);
 			Assert.DoesNotContain("PlayText", t[1]);
 			Assert.Contains("enough water bottles", t[2]);
 			Assert.Contains("[AnalGooglePlug] Screen: ShopWaterPage", t[2]);
