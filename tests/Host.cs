@@ -41,15 +41,31 @@ public sealed class Host : IDisposable
 		}
 	}
 
-	/// <summary>Writes a save with both tutorial parts done, through the game's own SecurePrefs.</summary>
-	public void TutorialDone()
+	/// <summary>Changes (or reads) this host's save in-process through the game's own SecurePrefs, both tutorial parts stored as done.</summary>
+	public void Save(Action edit)
 	{
 		UnityEngine.Engine.Reset();
 		UnityEngine.Engine.PrefsFile = PrefsFile;
+		UnityEngine.Engine.LoadPrefs();
 		SecurePrefs.SetInt("tutorial.part1_completed", 1);
 		SecurePrefs.SetInt("tutorial.part2_completed", 1);
+		edit();
 		UnityEngine.PlayerPrefs.Save();
 		UnityEngine.Engine.PrefsFile = null;
+	}
+
+	/// <summary>The game started in-process on an empty in-memory save with the given tutorial parts stored as done;
+	/// the tutorial's statics are cleared first, as a run left by another test may have set them.</summary>
+	public static void Boot(int part1 = 1, int part2 = 1, float seconds = 12)
+	{
+		UnityEngine.Engine.Reset();
+		UnityEngine.Engine.PrefsFile = null;
+		GameDataHolder.tutorialInProgress = PaneSwipeNew.swipeDisabled = false;
+		SecurePrefs.SetInt("tutorial.part1_completed", part1);
+		SecurePrefs.SetInt("tutorial.part2_completed", part2);
+		Scenes.Register();
+		UnityEngine.Engine.LoadScene(0);
+		UnityEngine.Engine.Run(seconds);
 	}
 
 	public string Prefs()

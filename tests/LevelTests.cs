@@ -13,7 +13,7 @@ public class LevelTests
 	{
 		using (Host host = new Host())
 		{
-			host.TutorialDone();
+			host.Save(() => { });
 			string log = host.Run(ToGroup0 + "click Details;texts;quit");
 			Assert.Contains("[CountrySelectionController] Showing group 0, levels from 0", log);
 			Assert.Contains("[Text] LevelInfoName: Level 1", log);
@@ -30,7 +30,7 @@ public class LevelTests
 	{
 		using (Host host = new Host())
 		{
-			host.TutorialDone();
+			host.Save(() => { });
 			string log = host.Run(ToGroup0 + "texts;click Play;wait 2.5;swipe 640 500 640 500 0.1;wait 4;" +
 				"shoot Shield1;wait 4;shoot Shield2;wait 6;texts;click ClaimButton;wait 2;texts;quit");
 			Assert.DoesNotContain("EXCEPTION", log);
@@ -48,13 +48,12 @@ public class LevelTests
 			Assert.Contains("[Text] CupCount: 2", menu);
 			int water = int.Parse(Regex.Match(log, @"\[Text\] WaterCount: (\d+)").Groups[1].Value);
 
-			Engine.Reset();
-			Engine.PrefsFile = host.PrefsFile;
-			Engine.LoadPrefs();
-			Level saved = null;
-			GlobalHelper.StringToLevel(ref saved, SecurePrefs.GetString("challengeLevel0"));
-			Assert.Equal((2, water + 3, 2), (SecurePrefs.GetInt("globalScore"), SecurePrefs.GetInt("waterBottles"), saved.scoreTrophies));
-			Engine.PrefsFile = null;
+			host.Save(() =>
+			{
+				Level saved = null;
+				GlobalHelper.StringToLevel(ref saved, SecurePrefs.GetString("challengeLevel0"));
+				Assert.Equal((2, water + 3, 2), (SecurePrefs.GetInt("globalScore"), SecurePrefs.GetInt("waterBottles"), saved.scoreTrophies));
+			});
 		}
 	}
 
@@ -62,22 +61,11 @@ public class LevelTests
 	/// gold in 1 shot, silver 2, bronze 3) with the given earlier best.</summary>
 	static LevelControllerChallenge Level0(int best = 0)
 	{
-		Boot();
+		Host.Boot();
 		GameDataHolder.instance.challengeLevels[0].scoreTrophies = best;
 		GamePlayController.instance.LoadLevel(ELevelType.challengeLevel, 0);
 		Engine.Run(3);
 		return (LevelControllerChallenge)LevelController.instance;
-	}
-
-	static void Boot()
-	{
-		Engine.Reset();
-		Engine.PrefsFile = null;
-		SecurePrefs.SetInt("tutorial.part1_completed", 1);
-		SecurePrefs.SetInt("tutorial.part2_completed", 1);
-		Scenes.Register();
-		Engine.LoadScene(0);
-		Engine.Run(12);
 	}
 
 	static LevelResults Evaluate(LevelControllerChallenge lc, int shotsFired)
@@ -144,7 +132,7 @@ public class LevelTests
 	[Fact]
 	public void GroupLockedByPointsStaysShutUnlessOpenedBefore()
 	{
-		Boot();
+		Host.Boot();
 		CountrySelectionController country = Object.FindObjectOfType<CountrySelectionController>();
 		CountrySelectionController.SelectLevelGroup(1);
 		Assert.False(country.levelsPage.activeSelf);

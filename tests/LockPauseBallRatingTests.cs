@@ -10,17 +10,6 @@ public class LockPauseBallRatingTests
 	const string Group0 = "wait 12;click ToChallenges;click Group0;wait 1;";
 	const string Retreat = "click Play;wait 8;key Escape;click PopupBtn2;wait 5;click ClaimButton;wait 4;";
 
-	/// <summary>Changes (or reads) the host's save in-process through the game's own SecurePrefs.</summary>
-	static void Save(Host host, Action change)
-	{
-		Engine.Reset();
-		Engine.PrefsFile = host.PrefsFile;
-		Engine.LoadPrefs();
-		change();
-		PlayerPrefs.Save();
-		Engine.PrefsFile = null;
-	}
-
 	static string[] Texts(string log)
 	{
 		return log.Split("> texts");
@@ -31,8 +20,7 @@ public class LockPauseBallRatingTests
 	{
 		using (Host host = new Host())
 		{
-			host.TutorialDone();
-			Save(host, () => { SecurePrefs.SetInt("waterBottles", 0); SecurePrefs.SetInt("premiumPoints", 3); SecurePrefs.SetInt("HasRated", 1); });
+			host.Save(() => { SecurePrefs.SetInt("waterBottles", 0); SecurePrefs.SetInt("premiumPoints", 3); SecurePrefs.SetInt("HasRated", 1); });
 			Assert.Contains("tries left: 0", host.Run(Group0 + Retreat + Retreat + Retreat + "quit"));
 			string[] t = Texts(host.Run(Group0 + "texts;click WaterUnlock;texts;click PopupBtn2;wait 1;quit"));
 			Assert.Matches(@"Timer: \d+:\d\d", t[1]);
@@ -40,7 +28,7 @@ public class LockPauseBallRatingTests
 			Assert.Contains("enough water bottles", t[2]);
 			Assert.Contains("[AnalGooglePlug] Screen: ShopWaterPage", t[2]);
 
-			Save(host, () => SecurePrefs.SetInt("waterBottles", 3));
+			host.Save(() => SecurePrefs.SetInt("waterBottles", 3));
 			string log = host.Run(Group0 + "click WaterUnlock;texts;click PopupBtn1;wait 1;texts;" +
 				"click LevelNext;click LevelNext;click LevelNext;click LevelNext;wait 1;click VipUnlock;texts;click PopupBtn1;" +
 				"click LevelPrev;wait 1;click VipUnlock;texts;click PopupBtn1;wait 2;texts;quit");
@@ -63,7 +51,7 @@ public class LockPauseBallRatingTests
 	{
 		using (Host host = new Host())
 		{
-			host.TutorialDone();
+			host.Save(() => { });
 			string[] t = Texts(host.Run(Group0 + "click Play;wait 8;click PauseButton;texts;click PopupBtn1;shoot Shield1;wait 4;" +
 				"texts;key Escape;click PopupBtn2;wait 5;texts;quit"));
 			Assert.Contains("PopupText: Game Paused", t[1]);
@@ -78,16 +66,15 @@ public class LockPauseBallRatingTests
 	{
 		using (Host host = new Host())
 		{
-			host.TutorialDone();
 			Player p = new Player { isHumanPlayer = true };
 			p.AddBall(BallType.Bonus, 3);
-			Save(host, () => SecurePrefs.SetString("PlayerData", GlobalHelper.PlayerToString(p)));
+			host.Save(() => SecurePrefs.SetString("PlayerData", GlobalHelper.PlayerToString(p)));
 			string[] t = Texts(host.Run(Group0 + "click Play;wait 8;click BallMenuButton;texts;swipe 380 200 380 200 0.1;shoot Shield1;wait 4;texts;quit"));
 			Assert.Contains("BallIconCount: 3", t[1]);
 			Assert.Contains("[BallIconHelper] Ball chosen: Bonus", t[1]);
 			Assert.Contains("[Ball] shot from", t[1]);
 			Assert.Contains("ShotsText: Shots: 5", t[2]);
-			Save(host, () => Assert.Equal(2, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Bonus)));
+			host.Save(() => Assert.Equal(2, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Bonus)));
 		}
 	}
 
@@ -96,8 +83,7 @@ public class LockPauseBallRatingTests
 	{
 		using (Host host = new Host())
 		{
-			host.TutorialDone();
-			Save(host, () => SecurePrefs.SetInt("globalScore", 2));
+			host.Save(() => SecurePrefs.SetInt("globalScore", 2));
 			string[] t = Texts(host.Run(Group0 + Retreat + "texts;" + Retreat + "texts;click PopupBtn3;" + Retreat + "texts;quit"));
 			Assert.DoesNotContain("How would you rate", t[1]);
 			Assert.Contains("How would you rate", t[2]);
@@ -108,8 +94,7 @@ public class LockPauseBallRatingTests
 		}
 		using (Host host = new Host())
 		{
-			host.TutorialDone();
-			Save(host, () => SecurePrefs.SetInt("RateSessions", 1));
+			host.Save(() => SecurePrefs.SetInt("RateSessions", 1));
 			Assert.Contains("[Application] OpenURL market://details?id=", host.Run(Group0 + Retreat + "click PopupBtn2;quit"));
 			Assert.Contains("HasRated=1", host.Prefs());
 		}

@@ -10,7 +10,7 @@ public class MenuTests
 	{
 		using (Host host = new Host())
 		{
-			host.TutorialDone();
+			host.Save(() => { });
 			string log = host.Run("wait 12;texts;click ToShop;wait 1;click ShopFreeTab;wait 1;swipe 20 680 20 680;wait 1;"
 				+ "swipe 1000 415 200 415 0.5;wait 2;click ModeNext;wait 2;swipe 65 80 65 80;wait 1;key Escape;wait 1;"
 				+ "key Escape;wait 1;click PopupBtn2;wait 1;key Escape;wait 1;click PopupBtn1;wait 3;texts");
@@ -95,6 +95,7 @@ public class MenuTests
 	static PaneSwipeNew Carousel(out PaneNext next, out PanePrev prev)
 	{
 		Engine.Reset();
+		PaneSwipeNew.swipeDisabled = false;
 		PaneSwipeNew s = Sleeping("Carousel").AddComponent<PaneSwipeNew>();
 		s.panes = new List<Transform>();
 		for (int i = 0; i < 3; i++)

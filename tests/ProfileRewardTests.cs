@@ -12,17 +12,10 @@ public class ProfileRewardTests
 	const string Claim = "click ClaimButton;wait 3;";
 	const string Next2 = "click LevelNext;click LevelNext;";
 
-	/// <summary>A save with the tutorial done and the rating prompt answered, plus the test's own values.</summary>
-	static void Prep(string file, Action set)
+	/// <summary>The host's save with the tutorial done and the rating prompt answered, plus the test's own values.</summary>
+	static void Prep(Host host, Action set)
 	{
-		Engine.Reset();
-		Engine.PrefsFile = file;
-		SecurePrefs.SetInt("tutorial.part1_completed", 1);
-		SecurePrefs.SetInt("tutorial.part2_completed", 1);
-		SecurePrefs.SetInt("HasRated", 1);
-		set();
-		PlayerPrefs.Save();
-		Engine.PrefsFile = null;
+		host.Save(() => { SecurePrefs.SetInt("HasRated", 1); set(); });
 	}
 
 	static void SetDaily(int tier, int daysAgo)
@@ -36,7 +29,7 @@ public class ProfileRewardTests
 	{
 		using (Host host = new Host())
 		{
-			Prep(host.PrefsFile, () => SetDaily(3, 1));
+			Prep(host, () => SetDaily(3, 1));
 			string first = host.Run("wait 12;texts;quit");
 			Assert.Contains("[Text] DailyText: Congratulations! You've got 3 water bottles.", first);
 			Assert.Contains("[Text] WaterCount: 3", first);
@@ -69,7 +62,7 @@ public class ProfileRewardTests
 	{
 		using (Host host = new Host())
 		{
-			Prep(host.PrefsFile, () => SecurePrefs.SetInt("TNT", 9));
+			Prep(host, () => SecurePrefs.SetInt("TNT", 9));
 			string log = host.Run("wait 12;click ToChallenges;click Group0;wait 1;click Play;wait 8;shoot TNT;wait 6;" + Claim
 				+ "click Home;click SignIn;wait 1;click ToAchievements;click Claim400;click Claim400;texts;quit");
 			int queued = log.IndexOf("[Achiev] Queuing achievement, id: 400");
@@ -90,7 +83,7 @@ public class ProfileRewardTests
 	{
 		using (Host host = new Host())
 		{
-			Prep(host.PrefsFile, () => SecurePrefs.SetInt("globalScore", 30));
+			Prep(host, () => SecurePrefs.SetInt("globalScore", 30));
 			string log = host.Run("wait 12;click ToChallenges;click Group0;" + Next2 + Next2 + Level + Claim + Next2 + Level + Claim
 				+ Next2 + Level + Claim + Next2 + "click LevelNext;" + Level + "shoot Shield3;wait 4;shoot Trash;wait 6;" + Claim
 				+ "click Home;click ToAchievements;texts;quit");
@@ -120,7 +113,7 @@ public class ProfileRewardTests
 	{
 		using (Host host = new Host())
 		{
-			Prep(host.PrefsFile, () => { });
+			Prep(host, () => { });
 			string log = host.Run("wait 12;click ToPlayer;click ChangeName;type Ann!é_Z-9 x;click ChangeName;cancel;click Female;quit");
 			Assert.Contains("|Ann_Z-9 x\"", host.Prefs());
 			Assert.Contains("[CharCamera] Showing the Female model", log);
@@ -130,14 +123,12 @@ public class ProfileRewardTests
 	[Fact]
 	public void GenderButtonMarksItselfAndTheLevelPlayerWearsTheNationalitySuit()
 	{
-		Prep(null, () => { });
 		Engine.Offline = false;
-		Scenes.Register();
-		Engine.LoadScene(0);
+		Host.Boot();
 		MethodInfo run = typeof(Program).GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static);
 		Action<string> cmds = s => { foreach (string c in s.Split(';')) run.Invoke(null, new object[] { c }); };
 		Func<string, GameObject> find = n => Engine.SceneObjects().Last(o => o.name == n);
-		cmds("wait 12;click ToPlayer;click Female");
+		cmds("click ToPlayer;click Female");
 		GenderButton male = find("Male").GetComponent<GenderButton>(), female = find("Female").GetComponent<GenderButton>();
 		Assert.Same(female.activeMat, female.textBackground.sharedMaterial);
 		Assert.Same(male.inactiveMat, male.textBackground.sharedMaterial);

@@ -40,11 +40,7 @@ public class SceneHelperTests
 	[Fact]
 	public void TournamentStartsWithFourAIContestantsThenContinues()
 	{
-		Engine.Reset();
-		Engine.PrefsFile = Path.GetTempFileName();
-		Scenes.Register();
-		Engine.LoadScene(0);
-		Engine.Run(12);
+		Host.Boot();
 		GameDataHolder data = GameDataHolder.instance;
 		UIAction play = new UIAction(EMainActionType.OpenTournament, 1, 0, string.Empty, 0, null);
 		data.PrepareTournament(play);
@@ -54,7 +50,6 @@ public class SceneHelperTests
 		Assert.Equal(4, first.Where(p => p != null && !p.isHumanPlayer).Distinct().Count());
 		data.PrepareTournament(play);
 		Assert.Same(first, info.contestants);
-		File.Delete(Engine.PrefsFile);
 	}
 
 	[Fact]

@@ -11,12 +11,7 @@ public class ShopTests
 	{
 		using (Host host = new Host())
 		{
-			host.TutorialDone();
-			Engine.PrefsFile = host.PrefsFile;
-			SecurePrefs.SetInt("premiumPoints", 3);
-			SecurePrefs.SetInt("waterBottles", 0);
-			PlayerPrefs.Save();
-			Engine.PrefsFile = null;
+			host.Save(() => { SecurePrefs.SetInt("premiumPoints", 3); SecurePrefs.SetInt("waterBottles", 0); });
 			string log = host.Run("wait 12;click ToShop;texts;click Buy;click ShopWaterTab;click Buy;texts;click PopupBtn1;" +
 				"click ShopBallsTab;click Buy;texts;click PopupBtn1;click ShopWaterTab;click Buy;texts;click PopupBtn2;texts;" +
 				"click ShopFreeTab;click ShopFreeNext;click AdColonyBuy;click PopupBtn1;wait 3;texts;click PopupBtn1;" +
@@ -36,13 +31,12 @@ public class ShopTests
 			Assert.Contains("[AdManager] Banner shown", t[6].Substring(t[6].IndexOf("> click Home")));
 			Assert.DoesNotContain("EXCEPTION", log);
 
-			Engine.Reset();
-			Engine.PrefsFile = host.PrefsFile;
-			Engine.LoadPrefs();
-			Engine.PrefsFile = null;
-			Assert.Equal(0, SecurePrefs.GetInt("premiumPoints", -1));
-			Assert.Equal(Water(t[6]), SecurePrefs.GetInt("waterBottles", -1));
-			Assert.Equal(5, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Bonus));
+			host.Save(() =>
+			{
+				Assert.Equal(0, SecurePrefs.GetInt("premiumPoints", -1));
+				Assert.Equal(Water(t[6]), SecurePrefs.GetInt("waterBottles", -1));
+				Assert.Equal(5, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Bonus));
+			});
 		}
 	}
 

@@ -44,19 +44,6 @@ public class TutorialTests : System.IDisposable
 		}
 	}
 
-	/// <summary>The game started in-process with the given parts stored as done.</summary>
-	static void Boot(int part1, int part2)
-	{
-		Engine.Reset();
-		Engine.PrefsFile = null;
-		GameDataHolder.tutorialInProgress = false;
-		SecurePrefs.SetInt(TutorialController.tutorialPart1PrefsString, part1);
-		SecurePrefs.SetInt(TutorialController.tutorialPart2PrefsString, part2);
-		Scenes.Register();
-		Engine.LoadScene(0);
-		Engine.Run(6);
-	}
-
 	static void Tap(string name)
 	{
 		GameObject go = Engine.SceneObjects().Last(o => o.name == name && o.activeInHierarchy);
@@ -70,7 +57,7 @@ public class TutorialTests : System.IDisposable
 	[Fact]
 	public void ClickOutsideTheHighlightOrEscapeDoesNotAdvance()
 	{
-		Boot(0, 0);
+		Host.Boot(0, 0, 6);
 		Assert.Equal("ToPlayer", TutorialController.activePage.hilightedObj.name);
 		Tap("ToAchievements");
 		Engine.KeyDown(KeyCode.Escape);
@@ -84,11 +71,11 @@ public class TutorialTests : System.IDisposable
 	[Fact]
 	public void PartOneDoneRestartsPartTwoAndBothDoneRunNeither()
 	{
-		Boot(1, 0);
+		Host.Boot(1, 0, 6);
 		Assert.True(GameDataHolder.tutorialInProgress);
 		Assert.Equal("Back", TutorialController.activePage.hilightedObj.name);
 
-		Boot(1, 1);
+		Host.Boot(1, 1, 6);
 		TutorialController.StartPart2();
 		Engine.Run(0.5f);
 		Assert.False(GameDataHolder.tutorialInProgress);
@@ -97,7 +84,7 @@ public class TutorialTests : System.IDisposable
 	[Fact]
 	public void SpecialBallPageTakesOnlyItsBall()
 	{
-		Boot(1, 1);
+		Host.Boot(1, 1, 6);
 		GamePlayController.instance.LoadLevel(ELevelType.trainingLevel, 0);
 		Engine.Run(3);
 		GameObject[] pages = InGameTutorialUIController.instance.tutorialInfo;
