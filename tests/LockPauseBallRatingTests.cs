@@ -138,7 +138,8 @@ public class LockPauseBallRatingTests
 		l.coolDownTimePoint = DateTime.Now.AddSeconds(-1);
 		Assert.False(l.TimeLockCheck(false, false));
 		Assert.Equal((3, false), (l.triesLeft, l.isLockedByTime));
-		GameDataHolder.instance.levelGroups[1].allCompleted = true;
+		for (int i = 12; i < 24; i++)
+			GameDataHolder.instance.challengeLevels[i].scoreTrophies = 1;
 		l.triesLeft = 0;
 		Assert.False(l.TimeLockCheck(false, false));
 	}
