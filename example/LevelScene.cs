@@ -381,6 +381,7 @@ public static class LevelScene
 		info.reward1v2 = Slot(rw, "Reward1v2", -100, out info.reward1v2num);
 		info.reward2v2 = Slot(rw, "Reward2v2", 100, out info.reward2v2num);
 		info.gained = Build.Text("Gained", root.transform, "Already gained", 0, -120).gameObject;
+		info.gained.SetActive(false);
 		GameObject claim = Build.Box("ClaimButton", root.transform, 0, -220, 240, 80);
 		claim.AddComponent<ClaimContinueButton>();
 		info.claimContinueText = Build.Text("ClaimText", claim.transform, "");

@@ -530,8 +530,11 @@ public static class MenuScene
 		root.layer = Build.UILayer;
 		ShopItemUI ui = root.AddComponent<ShopItemUI>();
 		ui.nameText = Build.Text(name + "Name", root.transform, "", 0, 100);
-		ui.priceText = Build.Text(name + "Price", root.transform, "", 0, 60);
-		ui.quantityText = Build.Text(name + "Quantity", root.transform, "", 0, 20);
+		if (typeof(T) == typeof(ShopBuyButton)) // the free items (video, offer wall) show no price or quantity
+		{
+			ui.priceText = Build.Text(name + "Price", root.transform, "", 0, 60);
+			ui.quantityText = Build.Text(name + "Quantity", root.transform, "", 0, 20);
+		}
 		Button<T>(buyName, root.transform, 0, -80, 220, 80, "Buy");
 		return root;
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One icon of the in-level ball menu, for one ball type: shows its icon and how many are left. A
-/// tap chooses that ball for the running level and closes the menu. In the training level only
+/// tap chooses that ball for the running level (not a type with none left) and closes the menu. In the training level only
 /// tutorialAllowedBall can be chosen.
 /// </summary>
 public class BallIconHelper : MonoBehaviour, IClickable
@@ -68,7 +68,7 @@ public class BallIconHelper : MonoBehaviour, IClickable
 
 			LevelControllerTutorial.ballType = ballType;
 		}
-		else
+		else if (ballType == BallType.Basic || PlayerDataHolder.instance.player.GetBallAmount(ballType) > 0)
 		{
 			LevelControllerChallenge.ballType = ballType;
 		}

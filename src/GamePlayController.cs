@@ -8,12 +8,9 @@ public class GamePlayController : MonoBehaviour
 	public static GamePlayController instance;
 	public static bool inputEnabled;
 
-	private MainLoader mainLoader;
-
 	public void Init(MainLoader m)
 	{
 		instance = this;
-		mainLoader = m;
 	}
 
 	/// <summary>

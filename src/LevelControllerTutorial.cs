@@ -96,10 +96,6 @@ public class LevelControllerTutorial : LevelController
 		}
 		Debug.Log("[Tutorial] Training level, shots: " + shotsLeft);
 
-		if (ball != null)
-		{
-			ballStartPosition = ball.position;
-		}
 		if (shooter != null)
 		{
 			animShooter = shooter.GetComponent<Animator>();
@@ -233,7 +229,6 @@ public class LevelControllerTutorial : LevelController
 			shooter.localPosition = shooterStartPosition;
 			shooter.rotation = shooterStartRotation;
 		}
-		reset = false;
 
 		EvaluateShot();
 	}

@@ -69,7 +69,7 @@ public class ShopBuyButton : AbstractButton
 	                    PlayerDataHolder.instance.ChangeBalls((BallType)thisItem.typeID, thisItem.quantity);
 
                         Debug.Log(thisItem.typeID);
-                        // Any typeID other than Extra, Small or Huge is labelled "aliens".
+                        // Any typeID other than Bonus, Small or Fat is labelled "aliens".
                         PopupHelper.SimplePopup(thisItem.quantity + (thisItem.typeID == (int) BallType.Bonus ? " bonus balls" :
                            thisItem.typeID == (int) BallType.Small ? " small balls" : thisItem.typeID == (int)BallType.Fat ? " fat balls" : " aliens")
 		                    + "\nwere added to your account.");

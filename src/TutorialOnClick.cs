@@ -86,11 +86,11 @@ public class TutorialOnClick : MonoBehaviour
 		if (TutorialController.activePage.type == TutorialPageType.Timeout)
 			return;
 
-		// TutorialClick may set clicked, which also advances a page of type None.
+		// TutorialClick sets clicked on a hit inside the highlight; Click and TextInput pages advance only then.
 		clicked = false;
 		TutorialController.TutorialClick();
 
-		if (TutorialController.activePage.type != TutorialPageType.Click
+		if ((TutorialController.activePage.type != TutorialPageType.Click && TutorialController.activePage.type != TutorialPageType.TextInput)
 		    || clicked) 
 		{
 			StartCoroutine(TutorialController.Next());

@@ -17,7 +17,7 @@ public class LevelTests
 			string log = host.Run(ToGroup0 + "click Details;texts;quit");
 			Assert.Contains("[CountrySelectionController] Showing group 0, levels from 0", log);
 			Assert.Contains("[Text] LevelInfoName: Level 1", log);
-			Assert.Contains("[Text] Req2Shots: in 2 shots or less", log);
+			Assert.Contains("[Text] Req2Shots: in 3 shots or less", log);
 			Assert.Contains("[Text] Reward2_1Cnt: x2", log);
 			Assert.Contains("[Text] LevelName: Level 2", log);
 			Assert.Contains("[Text] RequiredPoints: 2", log);
@@ -41,24 +41,24 @@ public class LevelTests
 			string results = log.Substring(0, claim), menu = log.Substring(claim);
 			Assert.Contains("[Text] WinLooseText: You Won !", results);
 			Assert.Contains("[Text] InShotsText: / 2 shots", results);
-			Assert.Contains("[Text] Reward2Num: 3", results);
+			Assert.Contains("[Text] Reward1v2Num: 3", results);
 			Assert.Contains("[Text] ClaimText: Claim", results);
 			Assert.Contains("[BackFromLevel] back from level 0, group 0, list position 0", menu);
-			Assert.Contains("[Text] LevelCups: 2/3", menu);
-			Assert.Contains("[Text] CupCount: 2", menu);
+			Assert.Contains("[Text] LevelCups: 3/3", menu);
+			Assert.Contains("[Text] CupCount: 3", menu);
 			int water = int.Parse(Regex.Match(log, @"\[Text\] WaterCount: (\d+)").Groups[1].Value);
 
 			host.Save(() =>
 			{
 				Level saved = null;
 				GlobalHelper.StringToLevel(ref saved, SecurePrefs.GetString("challengeLevel0"));
-				Assert.Equal((2, water + 3, 2), (SecurePrefs.GetInt("globalScore"), SecurePrefs.GetInt("waterBottles"), saved.scoreTrophies));
+				Assert.Equal((3, water + 3, 3), (SecurePrefs.GetInt("globalScore"), SecurePrefs.GetInt("waterBottles"), saved.scoreTrophies));
 			});
 		}
 	}
 
 	/// <summary>The game started in-process with the tutorial done, in level 0 (5 shots, 2 shields;
-	/// gold in 1 shot, silver 2, bronze 3) with the given earlier best.</summary>
+	/// gold in 2 shots, silver 3, bronze 4) with the given earlier best.</summary>
 	static LevelControllerChallenge Level0(int best = 0)
 	{
 		Host.Boot();
@@ -77,11 +77,11 @@ public class LevelTests
 
 	[Theory]
 	[InlineData(1, 0, 3, 3, 3, 1)]
-	[InlineData(2, 0, 2, 2, 3, 0)]
-	[InlineData(3, 0, 1, 1, 1, 0)]
-	[InlineData(4, 0, 0, 0, 0, 0)]
+	[InlineData(3, 0, 2, 2, 3, 0)]
+	[InlineData(4, 0, 1, 1, 1, 0)]
+	[InlineData(5, 0, 0, 0, 0, 0)]
 	[InlineData(1, 2, 3, 1, 0, 1)]
-	[InlineData(2, 2, 2, 0, 0, 0)]
+	[InlineData(3, 2, 2, 0, 0, 0)]
 	public void WinScoresByShotsAndPaysOnlyTiersAboveTheEarlierBest(int shots, int best, int score, int cups, int water, int vip)
 	{
 		LevelControllerChallenge lc = Level0(best);
@@ -106,6 +106,7 @@ public class LevelTests
 		Assert.Equal((int)ELevels.level, Application.loadedLevel);
 		Assert.False(Evaluate(lc, 5).won);
 		Assert.Equal((int)ELevels.results, Application.loadedLevel);
+		Assert.False(Object.FindObjectOfType<WinLooseInfo>().gained.activeSelf);
 
 		lc = Level0();
 		lc.reactOnContact(tnt);

@@ -67,14 +67,16 @@ public class LockPauseBallRatingTests
 		using (Host host = new Host())
 		{
 			Player p = new Player { isHumanPlayer = true };
-			p.AddBall(BallType.Bonus, 3);
+			p.AddBall(BallType.Bonus, 1);
 			host.Save(() => SecurePrefs.SetString("PlayerData", GlobalHelper.PlayerToString(p)));
-			string[] t = Texts(host.Run(Group0 + "click Play;wait 8;click BallMenuButton;texts;swipe 380 200 380 200 0.1;shoot Shield1;wait 4;texts;quit"));
-			Assert.Contains("BallIconCount: 3", t[1]);
+			string[] t = Texts(host.Run(Group0 + "click Play;wait 8;click BallMenuButton;texts;swipe 380 200 380 200 0.1;shoot Shield1;wait 4;texts;" +
+				"click BallMenuButton;swipe 380 200 380 200 0.1;shoot Box1;wait 4;texts;quit"));
+			Assert.Contains("BallIconCount: 1", t[1]);
 			Assert.Contains("[BallIconHelper] Ball chosen: Bonus", t[1]);
 			Assert.Contains("[Ball] shot from", t[1]);
 			Assert.Contains("ShotsText: Shots: 5", t[2]);
-			host.Save(() => Assert.Equal(2, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Bonus)));
+			Assert.Contains("ShotsText: Shots: 4", t[3]); // an emptied type is not chosen again
+			host.Save(() => Assert.Equal(0, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Bonus)));
 		}
 	}
 

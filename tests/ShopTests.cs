@@ -25,6 +25,7 @@ public class ShopTests
 			Assert.Contains("ShopItemName: 600 VIP cards", t[5]);
 			Assert.Contains("[AdColony] Video started", t[5]);
 			Assert.Contains("PopupText: You've earned\\n5 water bottles", t[6]);
+			Assert.DoesNotContain("AdColonyItemQuantity", t[6]); // the free items show no price or quantity
 			Assert.Equal(Water(t[1]) + 5, Water(t[2]));
 			Assert.Equal(Water(t[5]) + 5, Water(t[6]));
 			Assert.Contains("[TapjoyPlugin] Offer wall shown", t[6]);

@@ -66,6 +66,9 @@ public class TutorialTests : System.IDisposable
 		Assert.False(PopupHelper.PopupIsActive());
 		Tap("ToPlayer");
 		Assert.Equal("ChangeName", TutorialController.activePage.hilightedObj.name);
+		Tap("Home");
+		Engine.Run(4);
+		Assert.Equal("ChangeName", TutorialController.activePage.hilightedObj.name);
 	}
 
 	[Fact]

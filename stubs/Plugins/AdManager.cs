@@ -1,5 +1,5 @@
 // Stand-in for the game-side interstitial/banner ad manager. No network: online, an interstitial
-// caches at once; shows and banners are logged and kept as state. A purchase turns ads off for
+// caches at once; shows and banners are logged. A purchase turns ads off for
 // good: "ads_enabled" in SecurePrefs, which the game seeds with 0 for every player, so 0 means ads on
 // and the stand-in marks a purchase with 1.
 using UnityEngine;
@@ -12,8 +12,6 @@ public static class AdManager
 	public static bool shouldShowFS_7;
 
 	public static bool adsEnabled = true;
-	public static bool bannerShown;
-	public static int interstitialsShown;
 	public static int losesCount;
 
 	public static void Init()
@@ -41,7 +39,6 @@ public static class AdManager
 			Debug.Log("[AdManager] Interstitial not shown (enabled: " + adsEnabled + ", allowed: " + canShowInterstitial + ", cached: " + interstitialCached + ")");
 			return;
 		}
-		interstitialsShown++;
 		interstitialCached = false;
 		Debug.Log("[AdManager] Interstitial shown: " + adUnitId);
 		CacheInterstitial(adUnitId);
@@ -53,13 +50,11 @@ public static class AdManager
 		{
 			return;
 		}
-		bannerShown = true;
 		Debug.Log("[AdManager] Banner shown");
 	}
 
 	public static void HideAllBanners()
 	{
-		bannerShown = false;
 		Debug.Log("[AdManager] Banners hidden");
 	}
 
@@ -73,7 +68,6 @@ public static class AdManager
 	public static void DisableAds()
 	{
 		adsEnabled = false;
-		bannerShown = false;
 		SecurePrefs.SetInt("ads_enabled", 1);
 		SecurePrefs.Save();
 		Debug.Log("[AdManager] Ads disabled");

@@ -1,13 +1,11 @@
 // Stand-in for the game-side Google Analytics wrapper. No network: it keeps the current screen,
-// logs each event (and keeps it in sentEvents), and counts plays in AnalData, saved through
+// logs each event, and counts plays in AnalData, saved through
 // PlayerPrefsController.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class AnalGooglePlug
 {
 	public static AnalData data;
-	public static List<string> sentEvents = new List<string>();
 	private static string currentScreen = string.Empty;
 
 	public static void Init()
@@ -41,7 +39,6 @@ public static class AnalGooglePlug
 	public static void SendEventtoGoogle(string category, string action, string label, long value)
 	{
 		string e = category + "/" + action + "/" + label + "/" + value;
-		sentEvents.Add(e);
 		Debug.Log("[AnalGooglePlug] Event " + e);
 	}
 

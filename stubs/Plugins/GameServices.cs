@@ -1,7 +1,6 @@
 // Stand-in for the game-side Google Play Games wrapper (sign-in and achievements). Starts signed
-// out; AuthenticatePlayer signs in unless offline; reported achievements are kept in reported.
+// out; AuthenticatePlayer signs in unless offline; reported achievements are logged.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class GameServices
@@ -9,7 +8,6 @@ public static class GameServices
 	public static event Action PlayerAuthdEvent;
 
 	public static bool signedIn;
-	public static List<AchievID> reported = new List<AchievID>();
 
 	public static void Init()
 	{
@@ -39,7 +37,6 @@ public static class GameServices
 
 	public static void ReportAchiev(AchievID id)
 	{
-		reported.Add(id);
 		Debug.Log("[GameServices] Reported achievement " + id);
 	}
 }

@@ -1,6 +1,4 @@
 // Stand-in for the Unibill billing SDK's UnibillError (initialisation problems; the stand-in reports none).
 public enum UnibillError
 {
-	BILLING_UNAVAILABLE,
-	ITEM_NOT_FOUND
 }

@@ -16,11 +16,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public bool IsPlaying(string name)
-		{
-			return playing == name;
-		}
-
 		public void Stop()
 		{
 			playing = null;

@@ -7,10 +7,5 @@ namespace UnityEngine
 		internal bool additive;
 
 		public bool isDone { get; internal set; }
-
-		public float progress
-		{
-			get { return isDone ? 1f : 0f; }
-		}
 	}
 }

@@ -87,11 +87,6 @@ namespace UnityEngine
 			return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
 		}
 
-		public Vector3 ViewportToScreenPoint(Vector3 position)
-		{
-			return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z);
-		}
-
 		// position.z is the distance in front of the camera.
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{

@@ -24,7 +24,6 @@ namespace UnityEngine
 		static Touch touch;
 		static int count;
 		static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		static HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 		static GameObject mouseDownTarget;
 
 		public static bool multiTouchEnabled { get; set; } = true;
@@ -36,7 +35,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && releasedThisFrame; }
 
 		public static int touchCount { get { return count; } }
-		public static Touch[] touches { get { return count > 0 ? new Touch[] { touch } : new Touch[0]; } }
 
 		public static Touch GetTouch(int index)
 		{
@@ -45,17 +43,14 @@ namespace UnityEngine
 			return touch;
 		}
 
-		// A key the host pressed is down (and held) for one frame and up the frame after.
+		// A key the host pressed is down for one frame.
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
 		internal static void BeginFrame()
 		{
 			Vector2 before = pointer;
 			pressedThisFrame = false;
 			releasedThisFrame = false;
-			keysUp = keysDown;
 			keysDown = new HashSet<KeyCode>();
 			while (queue.Count > 0)
 			{
@@ -138,7 +133,6 @@ namespace UnityEngine
 			touch = new Touch();
 			count = 0;
 			keysDown.Clear();
-			keysUp.Clear();
 			mouseDownTarget = null;
 			TouchScreenKeyboard.current = null;
 		}

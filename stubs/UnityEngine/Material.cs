@@ -43,12 +43,6 @@ namespace UnityEngine
 			set { SetTexture("_MainTex", value); }
 		}
 
-		public Vector2 mainTextureScale
-		{
-			get { return GetTextureScale("_MainTex"); }
-			set { SetTextureScale("_MainTex", value); }
-		}
-
 		public Vector2 mainTextureOffset
 		{
 			get { return GetTextureOffset("_MainTex"); }
@@ -84,12 +78,6 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture texture)
 		{
 			textures[propertyName] = texture;
-		}
-
-		public Vector2 GetTextureScale(string propertyName)
-		{
-			Vector2 v;
-			return scales.TryGetValue(propertyName, out v) ? v : new Vector2(1f, 1f);
 		}
 
 		public void SetTextureScale(string propertyName, Vector2 scale)

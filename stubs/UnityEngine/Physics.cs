@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = -1;
 
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
@@ -139,14 +138,10 @@ namespace UnityEngine
 				}
 				else
 				{
-					Vector3 va = a.attachedRigidbody != null ? a.attachedRigidbody.velocity : Vector3.zero;
-					Vector3 vb = b.attachedRigidbody != null ? b.attachedRigidbody.velocity : Vector3.zero;
 					Collision ca = new Collision();
 					ca.m_Collider = b;
-					ca.m_RelativeVelocity = vb - va;
 					Collision cb = new Collision();
 					cb.m_Collider = a;
-					cb.m_RelativeVelocity = va - vb;
 					Send(a, "OnCollisionEnter", ca);
 					Send(b, "OnCollisionEnter", cb);
 				}

@@ -53,16 +53,6 @@ namespace UnityEngine
 			get { return (object)parentTransform == null ? this : parentTransform.root; }
 		}
 
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		// A direct child by name, or a path of names separated by '/'.
 		public Transform Find(string name)
 		{
@@ -104,12 +94,6 @@ namespace UnityEngine
 		{
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
 		}
 
 		// Product of the scales up the hierarchy (rotation skew ignored).
