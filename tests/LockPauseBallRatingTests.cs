@@ -195,4 +195,22 @@ public class LockPauseBallRatingTests
 		Assert.Equal(sessions + 1, SecurePrefs.GetInt("RateSessions"));
 		reset();
 	}
+
+	[Fact]
+	public void RatePopupButtonsActThroughTheTouchCamera()
+	{
+		Engine.Reset();
+		MenuScene.Register();
+		RatingPopup.Create();
+		Engine.Step();
+		RatingPopup popup = UnityEngine.Object.FindObjectOfType<RatingPopup>();
+		Camera cam = popup.GetComponentInChildren<Camera>();
+		Vector3 at = cam.WorldToScreenPoint(GameObject.Find("RateBad").transform.position);
+		Engine.PointerDown(at);
+		Engine.Run(0.1f);
+		Engine.PointerUp(at);
+		Engine.Run(0.1f);
+		Assert.Equal(2, SecurePrefs.GetInt("HasRated"));
+		Assert.True(popup.thanksGroup.activeSelf && !popup.rateGroup.activeSelf);
+	}
 }
