@@ -309,15 +309,22 @@ public static class LevelScene
 	// ---------------------------------------------------------------- blockers
 
 	/// <summary>Level id's targets on the goal plane: 2 or 3 shields, a trash bin in odd levels,
-	/// two boxes, a TNT box, a balloon and the gate behind them.</summary>
+	/// two boxes, a TNT box, a balloon and the gate behind them; the root moves the obstacles that
+	/// have a movement type.</summary>
 	static GameObject BuildBlockers(int id)
 	{
 		GameObject root = Build.Obj("Blockers" + id);
+		root.AddComponent<LevelBlockersAnimation>();
 		int shields = 2 + id % 2;
 		for (int s = 0; s < shields; s++)
 		{
 			float x = -2.6f + 5.2f * s / (shields - 1);
 			Trigger(root.transform, "Shield" + (s + 1), Type.ShieldBig, new Vector3(x, 1.6f, 0), new Vector3(1, 1, 0.6f));
+		}
+		// Level 3's first shield moves side to side.
+		if (id == 2)
+		{
+			root.transform.Find("Shield1").GetComponent<GameTrigger>().blocker.movementType = MovementType.horisontal;
 		}
 		if (id % 2 == 1)
 		{

@@ -62,6 +62,8 @@ public class BallControll : MonoBehaviour
 
 	public void Reset()
 	{
+		// A ball that dropped into the bin was hidden there.
+		gameObject.SetActive(true);
 		onCurve = false;
 		rigidbody.isKinematic = true;
 		rigidbody.velocity = Vector3.zero;

@@ -58,12 +58,12 @@ public class LevelTests
 	}
 
 	/// <summary>The game started in-process with the tutorial done, in level 0 (5 shots, 2 shields;
-	/// gold in 2 shots, silver 3, bronze 4) with the given earlier best.</summary>
-	static LevelControllerChallenge Level0(int best = 0)
+	/// gold in 2 shots, silver 3, bronze 4) or another, with the given earlier best.</summary>
+	static LevelControllerChallenge Level0(int best = 0, int id = 0)
 	{
 		Host.Boot();
-		GameDataHolder.instance.challengeLevels[0].scoreTrophies = best;
-		GamePlayController.instance.LoadLevel(ELevelType.challengeLevel, 0);
+		GameDataHolder.instance.challengeLevels[id].scoreTrophies = best;
+		GamePlayController.instance.LoadLevel(ELevelType.challengeLevel, id);
 		Engine.Run(3);
 		return (LevelControllerChallenge)LevelController.instance;
 	}
@@ -142,5 +142,36 @@ public class LevelTests
 		CountrySelectionController.SelectLevelGroup(1);
 		Assert.True(country.levelsPage.activeSelf);
 		Assert.Equal(12, country.levelsCarousel.panes[0].GetComponent<LevelHelper>().l.ID);
+	}
+
+	/// <summary>A straight shot at the place, as SwipeCatcher hands it on, and the 2 s of its flight.</summary>
+	static void ShootAt(LevelControllerChallenge lc, Vector3 at)
+	{
+		lc.Shoot(new CurveParams(at, (lc.ball.position + at) * 0.5f, at, 0, 0, 0, lc.ball.position));
+		Engine.Run(2);
+	}
+
+	[Fact]
+	public void AShotAfterTheBinHitsAndAMovingShieldCountsOnceHit()
+	{
+		LevelControllerChallenge lc = Level0(0, 1);
+		ShootAt(lc, GameObject.Find("TrashOpening").transform.position);
+		Assert.False(lc.ball.gameObject.activeSelf);
+		Engine.Run(2);
+		int targets = lc.activeBlockers.Count;
+		ShootAt(lc, GameObject.Find("Shield1").transform.position);
+		Assert.Equal((targets - 1, 5), (lc.activeBlockers.Count, lc.shotsLeft));
+
+		// Level 2's first shield swings side to side; the shot is timed to meet it back at its start place.
+		lc = Level0(0, 2);
+		Transform shield = GameObject.Find("Shield1").transform;
+		Vector3 start = shield.position;
+		Engine.Run(2.5f);
+		Assert.NotEqual(start.x, shield.position.x);
+		ShootAt(lc, start);
+		Assert.Single(lc.activeBlockers);
+		Vector3 hit = shield.position;
+		Engine.Run(0.5f);
+		Assert.Equal(hit.x, shield.position.x);
 	}
 }
