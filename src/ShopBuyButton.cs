@@ -65,8 +65,8 @@ public class ShopBuyButton : AbstractButton
 						AnalGooglePlug.SendEventtoGoogle("Shop_bought", thisItem.shopIdString.ToString(), string.Empty, 0);
 
                         PlayerDataHolder.instance.premiumPoints -= thisItem.price;
-	                    // Unlike group 2, this branch does not call SaveVIPWaterScoreData.
 	                    PlayerDataHolder.instance.ChangeBalls((BallType)thisItem.typeID, thisItem.quantity);
+	                    PlayerDataHolder.instance.SaveVIPWaterScoreData();
 
                         Debug.Log(thisItem.typeID);
                         // Any typeID other than Bonus, Small or Fat is labelled "aliens".

@@ -162,7 +162,7 @@ public class LevelTests
 		ShootAt(lc, GameObject.Find("Shield1").transform.position);
 		Assert.Equal((targets - 1, 5), (lc.activeBlockers.Count, lc.shotsLeft));
 
-		// Level 2's first shield swings side to side; the shot is timed to meet it back at its start place.
+		// Level 3's (id 2) first shield swings side to side; the shot is timed to meet it back at its start place.
 		lc = Level0(0, 2);
 		Transform shield = GameObject.Find("Shield1").transform;
 		Vector3 start = shield.position;

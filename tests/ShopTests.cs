@@ -100,6 +100,18 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void OfferWallPointsArePaidAsWaterOnce()
+	{
+		Host.Boot();
+		int water = PlayerDataHolder.instance.waterBottles;
+		TapjoyPlugin.tapPoints = 7;
+		Host.Boot();
+		Assert.Equal((water + 7, water + 7), (PlayerDataHolder.instance.waterBottles, SecurePrefs.GetInt("waterBottles")));
+		Host.Boot();
+		Assert.Equal(water, PlayerDataHolder.instance.waterBottles);
+	}
+
+	[Fact]
 	public void VipPackItemBuysItsStoreProduct()
 	{
 		PlayerDataHolder p = Game(1);
@@ -125,7 +137,7 @@ public class ShopTests
 	{
 		PlayerDataHolder p = Game(5);
 		Click(3, price: 2, quantity: 5, typeID: (int)BallType.Fat, store: "balls_fat");
-		Assert.Equal(3, p.premiumPoints);
+		Assert.Equal((3, 3), (p.premiumPoints, SecurePrefs.GetInt("premiumPoints")));
 		Assert.Equal(5, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Fat));
 		Assert.Equal("5 fat balls\nwere added to your account.", Popup());
 	}

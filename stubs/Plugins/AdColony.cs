@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class AdColony : MonoBehaviour
 {
-	/// <summary>Reward of a V4VC video (set by the host or a test).</summary>
+	/// <summary>Reward of a V4VC video.</summary>
 	public static int v4vcAmount = 5;
 	/// <summary>How long a video plays, in seconds.</summary>
 	public static float videoSeconds = 2f;

@@ -1,6 +1,6 @@
 // Stand-in for the Tapjoy offer-wall SDK (TapjoyPlugin, static API). No network: offline, the
-// connection and the offer wall fail; online, the offer wall opens (logged and counted). The
-// points balance is whatever the host or a test puts in tapPoints.
+// connection and the offer wall fail; online, the offer wall opens (logged and counted). As with
+// billing, the balance holds no points: only a test's own call puts some in tapPoints.
 using System;
 using UnityEngine;
 
@@ -9,7 +9,7 @@ public class TapjoyPlugin
 	public static event Action connectCallFailed;
 	public static event Action showOffersFailed;
 
-	/// <summary>The player's points on the Tapjoy server (set by the host or a test).</summary>
+	/// <summary>The player's points on the Tapjoy server: none unless a test sets them.</summary>
 	public static int tapPoints;
 	public static int offersShown;
 
