@@ -90,7 +90,8 @@ public static class LevelScene
 		cam.gameObject.tag = "MainCamera";
 		cam.fieldOfView = 20;
 		cam.nearClipPlane = 0.2f;
-		cam.gameObject.AddComponent<Animation>();
+		// Its intro clip plays from the start, as Unity's Play Automatically does.
+		cam.gameObject.AddComponent<Animation>().Play("camera_anim1");
 		cam.gameObject.AddComponent<animation_test>();
 		p.camera = cam.transform;
 

@@ -238,6 +238,10 @@ public static class MenuScene
 			// Scaled by 1000 so that items not yet laid out (600 apart) lie under 0.8 apart, as PaneSwipeNew.OnEnable expects.
 			PaneSwipeNew p = Carousel(names[i] + "Page", s, 0, 0, ItemSpacing / 1000, 1.28f, 0.4f);
 			p.transform.localScale = Vector3.one * 1000;
+			// Its collider is then 1 px deep and lies 2 px behind the items, as the other carousels' do.
+			BoxCollider box = p.GetComponent<BoxCollider>();
+			box.center = new Vector3(0, 0, 0.002f);
+			box.size = new Vector3(box.size.x, box.size.y, 0.001f);
 			pages[i] = p.gameObject;
 			pages[i].AddComponent<AnalyticsOnEnable>().screenName = pages[i].name;
 			Arrows(names[i], s, p, 0);

@@ -8,24 +8,16 @@ public class CurveParams
 {
 	public Vector3 endPos;
 	public Vector3 curveMiddlePoint;
-	public Vector3 curveGatePoint;
-	public int gateEndSide;
-	public int curveType;
-	public float curveIntensity;
 	public Vector3 startPoint;
 
 	/// <summary>
-	/// curveGatePoint is where the first direction of the curve meets the goal plane, gateEndSide the
-	/// side (-1, 0, 1) of the aim from the middle line, curveType is always 0 from SwipeCatcher.
+	/// SwipeCatcher also hands on where the first direction of the curve meets the goal plane, the
+	/// side of the aim from the middle line, a curve type and its intensity; the flight needs none.
 	/// </summary>
 	public CurveParams(Vector3 endPos, Vector3 curveMiddlePoint, Vector3 curveGatePoint, int gateEndSide, int curveType, float curveIntensity, Vector3 startPoint)
 	{
 		this.endPos = endPos;
 		this.curveMiddlePoint = curveMiddlePoint;
-		this.curveGatePoint = curveGatePoint;
-		this.gateEndSide = gateEndSide;
-		this.curveType = curveType;
-		this.curveIntensity = curveIntensity;
 		this.startPoint = startPoint;
 	}
 }

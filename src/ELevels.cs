@@ -3,11 +3,9 @@
 /// </summary>
 public enum ELevels
 {
-	main = 0,
 	levelMenu = 1,
 	tutorial = 2,
 	level = 3,
 	trainingLevel = 4,
-	menu = 6,
 	results = 8
 }

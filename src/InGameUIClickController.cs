@@ -16,9 +16,9 @@ public class InGameUIClickController : MonoBehaviour
 	public GameObject tutorialHint;
 
 	/// <summary>
-	/// The camera of the in-game UI; the camera tagged UICamera when not set.
+	/// The camera of the in-game UI: the camera tagged UICamera.
 	/// </summary>
-	public Camera uiCamera;
+	private Camera uiCamera;
 
 	void Awake()
 	{
@@ -27,10 +27,7 @@ public class InGameUIClickController : MonoBehaviour
 
 	void Start()
 	{
-		if (!uiCamera)
-		{
-			uiCamera = GameObject.FindWithTag("UICamera").GetComponent<Camera>();
-		}
+		uiCamera = GameObject.FindWithTag("UICamera").GetComponent<Camera>();
 	}
 
 	void Update()

@@ -11,7 +11,7 @@ public class MenuTests
 		using (Host host = new Host())
 		{
 			host.Save(() => { });
-			string log = host.Run("wait 12;texts;click ToShop;wait 1;click ShopFreeTab;wait 1;swipe 20 680 20 680;wait 1;"
+			string log = host.Run("wait 12;texts;click ToShop;wait 1;click ShopFreeTab;wait 1;swipe 1150 210 100 210 0.5;wait 2;swipe 20 680 20 680;wait 1;"
 				+ "swipe 1000 415 200 415 0.5;wait 2;click ModeNext;wait 2;swipe 65 80 65 80;wait 1;key Escape;wait 1;"
 				+ "key Escape;wait 1;click PopupBtn2;wait 1;key Escape;wait 1;click PopupBtn1;wait 3;texts");
 			Assert.DoesNotContain("EXCEPTION", log);
@@ -22,6 +22,7 @@ public class MenuTests
 			Assert.DoesNotContain("Screen: ShopMainPage", log);
 			Assert.Contains("Screen: ShopVipPage", log);
 			Assert.Contains("[Host] ShopFreeTab shows the selected half\n[Host] ShopVipTab shows the plain half", After(log, "click ShopFreeTab"));
+			Assert.Contains("[Host] ShopFreePage at pane 1", After(log, "swipe 1150 210 100 210 0.5"));
 			Assert.Contains("Screen: HomeImage", After(log, "swipe 20 680 20 680"));
 			Assert.Contains("[Host] ModeCarousel at pane 1", log);
 			Assert.Contains("[Host] ModeNext looks inactive", log);

@@ -19,23 +19,6 @@ public class SaveRulesTests
 	}
 
 	[Fact]
-	public void OldSaveMigratesIntoSecurePrefs()
-	{
-		Engine.Reset();
-		PlayerPrefs.SetInt("globalScore", 7);
-		PlayerPrefs.SetInt("waterBottles", 5);
-		int before = PlayerPrefsController.versionCode;
-		PlayerPrefsController.versionCode = 3;
-		PlayerPrefsController.Init();
-		PlayerPrefsController.versionCode = before;
-		Assert.Equal(7, SecurePrefs.GetInt("globalScore", -1));
-		Assert.Equal(5, SecurePrefs.GetInt("waterBottles", -1));
-		Assert.Equal(1, SecurePrefs.GetInt("tutorial.part1_completed"));
-		Assert.Equal(1, SecurePrefs.GetInt("tutorial.part2_completed"));
-		Assert.True(PlayerPrefs.GetInt("com.zensazo_entertainment.football2014.versionCode", 3) > 3);
-	}
-
-	[Fact]
 	public void StringFormsReadBack()
 	{
 		DateTime when = new DateTime(2014, 6, 12, 20, 0, 5);

@@ -18,7 +18,9 @@ public class SceneHelperTests
 		using (Host host = new Host())
 		{
 			string log = PlayLevel(host, "click Shield1;wait 12");
+			Assert.Contains("[Animation] play camera_anim1", log);
 			Assert.Contains("reseting animation", log);
+			Assert.Contains("[Animation] stop camera_anim1", log.Substring(log.IndexOf("reseting animation")));
 			Assert.Contains("end turning 1\nturning 2", log);
 			Assert.DoesNotContain("EXCEPTION", log);
 		}

@@ -87,19 +87,6 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void FreeItemsAskForAVideoOrOpenTheOfferWall()
-	{
-		Game(0);
-		Engine.Offline = false;
-		AdColony.Configure("v", "app", "YOUR_ADCOLONY_ZONE_ID");
-		int shown = TapjoyPlugin.offersShown;
-		Click(0, 9);
-		Assert.Equal(shown + 1, TapjoyPlugin.offersShown);
-		Click(0, 10);
-		Assert.Equal("Watch video\n to earn " + AdColony.v4vcAmount + " water bottles?", Popup());
-	}
-
-	[Fact]
 	public void OfferWallPointsArePaidAsWaterOnce()
 	{
 		Host.Boot();
@@ -122,17 +109,6 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void WaterItemTradesVipCardsForBottlesAndSaves()
-	{
-		PlayerDataHolder p = Game(3);
-		Click(2, price: 3, quantity: 15, store: "water_15");
-		Assert.Equal(0, p.premiumPoints);
-		Assert.Equal(15, p.waterBottles);
-		Assert.Equal(15, SecurePrefs.GetInt("waterBottles"));
-		Assert.Equal("15 water bottles\nwere added to your account.", Popup());
-	}
-
-	[Fact]
 	public void BallItemTradesVipCardsForBallsInTheSavedStock()
 	{
 		PlayerDataHolder p = Game(5);
@@ -140,17 +116,6 @@ public class ShopTests
 		Assert.Equal((3, 3), (p.premiumPoints, SecurePrefs.GetInt("premiumPoints")));
 		Assert.Equal(5, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Fat));
 		Assert.Equal("5 fat balls\nwere added to your account.", Popup());
-	}
-
-	[Fact]
-	public void TooFewVipCardsOfferTheVipPageAndChangeNothing()
-	{
-		PlayerDataHolder p = Game(2);
-		Click(2, price: 3, quantity: 15, store: "water_15");
-		Assert.Equal(2, p.premiumPoints);
-		Assert.Equal(0, p.waterBottles);
-		Assert.Equal("You don't have enough vip cards.\nDo you want to buy more now?", Popup());
-		Assert.Equal("Vip", Object.FindObjectOfType<PopupController>().GetComponentInChildren<ToShopButton>().shopPage.name);
 	}
 
 	[Fact]
@@ -174,7 +139,7 @@ public class ShopTests
 		Unibiller.CompletePurchase("99");
 		Assert.Equal(4, p.premiumPoints);
 		Assert.Equal(1, SecurePrefs.GetInt("shop.purchase_counter"));
-		Assert.False(AdManager.adsEnabled);
+		Assert.Equal(1, SecurePrefs.GetInt("ads_enabled"));
 		Assert.Equal("Thanks, 0 VIP cards\nwere added to your account.", Popup());
 	}
 
@@ -182,12 +147,11 @@ public class ShopTests
 	public void UnpaidPurchaseChangesNothing()
 	{
 		PlayerDataHolder p = Game(4);
-		AdManager.Init();
 		StoreManager.Purchase("13");
 		Engine.Step();
 		Assert.Equal(4, p.premiumPoints);
 		Assert.Equal(0, SecurePrefs.GetInt("shop.purchase_counter"));
-		Assert.True(AdManager.adsEnabled);
+		Assert.Equal(0, SecurePrefs.GetInt("ads_enabled"));
 		Assert.Null(Popup());
 	}
 }

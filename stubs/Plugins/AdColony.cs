@@ -9,10 +9,10 @@ using UnityEngine;
 public class AdColony : MonoBehaviour
 {
 	/// <summary>Reward of a V4VC video.</summary>
-	public static int v4vcAmount = 5;
+	private static int v4vcAmount = 5;
 	/// <summary>How long a video plays, in seconds.</summary>
-	public static float videoSeconds = 2f;
-	public static string currencyName = "water bottles";
+	private static float videoSeconds = 2f;
+	private static string currencyName = "water bottles";
 
 	public static Action OnVideoStarted;
 	public static Action<bool, string, int> OnV4VCResult;

@@ -11,13 +11,11 @@ public static class AdManager
 	public static int lastChallengeNo;
 	public static bool shouldShowFS_7;
 
-	public static bool adsEnabled = true;
-	public static int losesCount;
+	private static bool adsEnabled = true;
 
 	public static void Init()
 	{
 		adsEnabled = SecurePrefs.GetInt("ads_enabled", 0) == 0;
-		losesCount = SecurePrefs.GetInt("GlobalLosesCnt", 0);
 		Debug.Log("[AdManager] Init, ads enabled: " + adsEnabled);
 	}
 
@@ -60,7 +58,7 @@ public static class AdManager
 
 	public static void IncrementLosesCount()
 	{
-		losesCount++;
+		int losesCount = SecurePrefs.GetInt("GlobalLosesCnt", 0) + 1;
 		SecurePrefs.SetInt("GlobalLosesCnt", losesCount);
 		Debug.Log("[AdManager] Loses: " + losesCount);
 	}

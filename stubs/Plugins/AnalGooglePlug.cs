@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class AnalGooglePlug
 {
-	public static AnalData data;
+	private static AnalData data;
 	private static string currentScreen = string.Empty;
 
 	public static void Init()

@@ -7,7 +7,7 @@ public static class GameServices
 {
 	public static event Action PlayerAuthdEvent;
 
-	public static bool signedIn;
+	private static bool signedIn;
 
 	public static void Init()
 	{

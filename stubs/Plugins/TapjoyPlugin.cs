@@ -1,5 +1,5 @@
 // Stand-in for the Tapjoy offer-wall SDK (TapjoyPlugin, static API). No network: offline, the
-// connection and the offer wall fail; online, the offer wall opens (logged and counted). As with
+// connection and the offer wall fail; online, the offer wall opens (logged). As with
 // billing, the balance holds no points: only a test's own call puts some in tapPoints.
 using System;
 using UnityEngine;
@@ -11,7 +11,6 @@ public class TapjoyPlugin
 
 	/// <summary>The player's points on the Tapjoy server: none unless a test sets them.</summary>
 	public static int tapPoints;
-	public static int offersShown;
 
 	public static bool RequestTapjoyConnect()
 	{
@@ -39,7 +38,6 @@ public class TapjoyPlugin
 			}
 			return;
 		}
-		offersShown++;
 		Debug.Log("[TapjoyPlugin] Offer wall shown");
 	}
 

@@ -17,7 +17,7 @@ public class TapjoyWrapper
 	public static TapjoyWrapper instance = new TapjoyWrapper();
 	public static Action<int> pointsAwardedCB;
 
-	public TapjoyStatus status = TapjoyStatus.Connecting;
+	private TapjoyStatus status = TapjoyStatus.Connecting;
 
 	public TapjoyStatus GetConnectionStatus()
 	{

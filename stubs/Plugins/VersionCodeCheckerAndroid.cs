@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class VersionCodeCheckerAndroid
 {
-	public static int versionCode = 4;
+	private static int versionCode = 4;
 
 	public static int GetVersionCode()
 	{

@@ -31,7 +31,7 @@ namespace UnityEngine
 			changedAt = Time.time;
 		}
 
-		public int GetInteger(string name)
+		private int GetInteger(string name)
 		{
 			int value;
 			integers.TryGetValue(name, out value);

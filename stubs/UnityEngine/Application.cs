@@ -38,7 +38,6 @@ namespace UnityEngine
 
 		public static void OpenURL(string url)
 		{
-			Engine.OpenedUrls.Add(url);
 			Debug.Log("[Application] OpenURL " + url);
 		}
 	}

@@ -6,6 +6,6 @@ namespace UnityEngine
 		internal int level;
 		internal bool additive;
 
-		public bool isDone { get; internal set; }
+		internal bool isDone { get; set; }
 	}
 }

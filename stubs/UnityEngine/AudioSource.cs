@@ -11,11 +11,6 @@ namespace UnityEngine
 		[System.NonSerialized] bool playing;
 		[System.NonSerialized] float startedAt;
 
-		public bool isPlaying
-		{
-			get { return playing && clip != null && (loop || Time.time - startedAt < clip.length); }
-		}
-
 		public void Play()
 		{
 			playing = true;

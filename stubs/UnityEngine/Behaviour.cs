@@ -5,7 +5,7 @@ namespace UnityEngine
 	{
 		bool isEnabled = true;
 
-		public bool enabled
+		internal bool enabled
 		{
 			get { return isEnabled; }
 			set

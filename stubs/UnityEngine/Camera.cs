@@ -11,7 +11,7 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
+		internal float farClipPlane { get; set; } = 1000f;
 		public float depth { get; set; }
 		public int cullingMask { get; set; } = -1;
 
@@ -37,7 +37,7 @@ namespace UnityEngine
 		}
 
 		// Enabled cameras on active objects, in creation order.
-		public static Camera[] allCameras
+		private static Camera[] allCameras
 		{
 			get
 			{

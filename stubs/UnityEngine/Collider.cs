@@ -3,11 +3,11 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
+		internal bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 
 		// The rigidbody on this object or the nearest parent, as in Unity.
-		public Rigidbody attachedRigidbody
+		internal Rigidbody attachedRigidbody
 		{
 			get
 			{

@@ -4,11 +4,11 @@ namespace UnityEngine
 {
 	internal struct ColliderShape
 	{
-		public bool isBox;
+		private bool isBox;
 		public Vector3 center;
-		public float radius;
-		public Vector3 half;
-		public Vector3 ax, ay, az;
+		private float radius;
+		private Vector3 half;
+		private Vector3 ax, ay, az;
 
 		public static ColliderShape Sphere(Vector3 center, float radius)
 		{

@@ -22,7 +22,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public bool CompareTag(string tag)
@@ -43,11 +42,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			return owner.GetComponentInChildren<T>();
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
-		{
-			return owner.GetComponentsInChildren<T>(includeInactive);
 		}
 
 		public void SendMessage(string methodName, object value = null)

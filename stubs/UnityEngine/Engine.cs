@@ -10,15 +10,12 @@ namespace UnityEngine
 {
 	public static partial class Engine
 	{
-		public const float FrameTime = 1f / 30f;
+		internal const float FrameTime = 1f / 30f;
 
 		public static string PrefsFile;
 		public static bool QuitRequested;
 		public static bool Offline;
-		public static readonly List<string> OpenedUrls = new List<string>();
-		public static string ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
-		// Exceptions thrown by game code inside messages, coroutines and Invoke (logged, and the frame goes on, as in Unity).
-		public static readonly List<Exception> Exceptions = new List<Exception>();
+		internal static string ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
@@ -71,8 +68,6 @@ namespace UnityEngine
 			Input.Reset();
 			Application.loadedLevel = 0;
 			QuitRequested = false;
-			OpenedUrls.Clear();
-			Exceptions.Clear();
 		}
 
 		public static void RegisterScene(int index, Action build)
@@ -206,7 +201,7 @@ namespace UnityEngine
 		}
 
 		// Awake/OnEnable of components added while suspended (scene building, Instantiate) run once all is in place.
-		internal static void EndSuspend()
+		private static void EndSuspend()
 		{
 			if (--suspend > 0)
 				return;
@@ -281,9 +276,9 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal static void Report(Exception e)
+		// An exception thrown by game code inside a message, coroutine or Invoke is logged, and the frame goes on, as in Unity.
+		private static void Report(Exception e)
 		{
-			Exceptions.Add(e);
 			MethodBase site = e.TargetSite;
 			string where = site != null && site.DeclaringType != null ? " (in " + site.DeclaringType.Name + "." + site.Name + ")" : "";
 			Console.WriteLine("EXCEPTION: " + e.GetType().Name + ": " + e.Message.Replace('\n', ' ') + where);

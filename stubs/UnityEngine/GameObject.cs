@@ -57,15 +57,7 @@ namespace UnityEngine
 			Engine.RefreshTree(transform);
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
-		}
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public T AddComponent<T>() where T : Component
@@ -73,7 +65,7 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(System.Type type)
+		private Component AddComponent(System.Type type)
 		{
 			Component c = (Component)System.Activator.CreateInstance(type, true);
 			c.gameObject = this;
@@ -87,7 +79,7 @@ namespace UnityEngine
 			return (T)GetComponent(typeof(T));
 		}
 
-		public Component GetComponent(System.Type type)
+		internal Component GetComponent(System.Type type)
 		{
 			foreach (Component c in components)
 				if (!c.destroyed && type.IsInstanceOfType(c))
@@ -95,7 +87,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponents<T>() where T : Component
+		private T[] GetComponents<T>() where T : Component
 		{
 			List<T> result = new List<T>();
 			foreach (Component c in components)
@@ -111,7 +103,7 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : null;
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
+		private T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
 		{
 			List<T> result = new List<T>();
 			Collect(transform, includeInactive, result);

@@ -93,7 +93,7 @@ namespace UnityEngine
 
 		// The object whose collider is under the pointer: cameras from the highest depth down, each casting within
 		// its clip range against the layers it shows; the first camera that hits anything wins.
-		internal static GameObject ObjectUnderPointer()
+		private static GameObject ObjectUnderPointer()
 		{
 			foreach (Camera cam in Camera.ByDepth())
 			{

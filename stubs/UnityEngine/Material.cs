@@ -20,7 +20,7 @@ namespace UnityEngine
 			name = "";
 		}
 
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			name = source.name + " (Instance)";
 			shader = source.shader;
@@ -68,14 +68,14 @@ namespace UnityEngine
 			colors[propertyName] = color;
 		}
 
-		public Texture GetTexture(string propertyName)
+		private Texture GetTexture(string propertyName)
 		{
 			Texture t;
 			textures.TryGetValue(propertyName, out t);
 			return t;
 		}
 
-		public void SetTexture(string propertyName, Texture texture)
+		private void SetTexture(string propertyName, Texture texture)
 		{
 			textures[propertyName] = texture;
 		}
@@ -85,7 +85,7 @@ namespace UnityEngine
 			scales[propertyName] = scale;
 		}
 
-		public Vector2 GetTextureOffset(string propertyName)
+		private Vector2 GetTextureOffset(string propertyName)
 		{
 			Vector2 v;
 			offsets.TryGetValue(propertyName, out v);

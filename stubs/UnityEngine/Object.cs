@@ -101,7 +101,7 @@ namespace UnityEngine
 			return (T)FindObjectOfType(typeof(T));
 		}
 
-		public static Object FindObjectOfType(System.Type type)
+		private static Object FindObjectOfType(System.Type type)
 		{
 			Object[] all = FindObjectsOfType(type);
 			return all.Length > 0 ? all[0] : null;
@@ -117,7 +117,7 @@ namespace UnityEngine
 		}
 
 		// Live objects (active GameObjects, and their components) of the type, in creation order.
-		public static Object[] FindObjectsOfType(System.Type type)
+		internal static Object[] FindObjectsOfType(System.Type type)
 		{
 			List<Object> result = new List<Object>();
 			foreach (GameObject go in Engine.SceneObjects())

@@ -7,10 +7,10 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 1 << 2;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
+		private const int IgnoreRaycastLayer = 1 << 2;
+		internal const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
 
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		private static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
 		// Pairs (lower instance id, higher instance id) of colliders that touched at the last Simulate.
 		static HashSet<(int, int)> touching = new HashSet<(int, int)>();

@@ -12,8 +12,6 @@ namespace UnityEngine
 			m_Distance = -Vector3.Dot(m_Normal, inPoint);
 		}
 
-		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
 
 		// As in Unity: false when the ray is parallel (enter = 0) or points away (enter is then negative).
 		public bool Raycast(Ray ray, out float enter)

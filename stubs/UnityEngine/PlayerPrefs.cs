@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.PlayerPrefs (Unity 4): kept in memory, read from Engine.PrefsFile by Engine.LoadPrefs(),
 // written to it by Save() and by Application.Quit(). As in Unity, a value has a type (int, float or string) and a getter
-// of another type gives the default (GetFloat also reads an int).
+// of another type gives the default.
 //
 // File format: UTF-8 text, one entry a line, `key=value` (the key ends at the first '='). Blank lines and lines starting
 // with '#' are ignored. The value's form gives its type:
@@ -30,17 +30,12 @@ namespace UnityEngine
 			values.Remove(key);
 		}
 
-		public static void DeleteAll()
+		internal static void DeleteAll()
 		{
 			values.Clear();
 		}
 
 		public static void SetInt(string key, int value)
-		{
-			values[key] = value;
-		}
-
-		public static void SetFloat(string key, float value)
 		{
 			values[key] = value;
 		}
@@ -54,14 +49,6 @@ namespace UnityEngine
 		{
 			object v;
 			return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			object v;
-			if (!values.TryGetValue(key, out v))
-				return defaultValue;
-			return v is float ? (float)v : v is int ? (int)v : defaultValue;
 		}
 
 		public static string GetString(string key, string defaultValue = "")

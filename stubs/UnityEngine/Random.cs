@@ -6,7 +6,7 @@ namespace UnityEngine
 		static System.Random generator = new System.Random(0);
 		static int currentSeed;
 
-		public static int seed
+		internal static int seed
 		{
 			get { return currentSeed; }
 			set
@@ -17,7 +17,7 @@ namespace UnityEngine
 		}
 
 		// In [0, 1].
-		public static float value
+		private static float value
 		{
 			get { return (float)(generator.Next(0, 1 << 24) / (double)((1 << 24) - 1)); }
 		}

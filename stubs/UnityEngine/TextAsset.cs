@@ -16,11 +16,6 @@ namespace UnityEngine
 			get { return System.Text.Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); }
 		}
 
-		public byte[] bytes
-		{
-			get { return data; }
-		}
-
 		public override string ToString()
 		{
 			return text;

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public int width { get; internal set; }
-		public int height { get; internal set; }
+		internal int width { get; set; }
+		internal int height { get; set; }
 	}
 }

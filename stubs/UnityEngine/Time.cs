@@ -8,7 +8,7 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; } = Engine.FrameTime;
 		public static float timeScale { get; set; } = 1f;
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 
 		internal static void BeginFrame()
 		{

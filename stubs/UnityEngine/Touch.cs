@@ -8,7 +8,6 @@ namespace UnityEngine
 		internal TouchPhase m_Phase;
 
 		public Vector2 position { get { return m_Position; } }
-		public Vector2 deltaPosition { get { return m_PositionDelta; } }
 		public TouchPhase phase { get { return m_Phase; } }
 	}
 }

@@ -31,7 +31,7 @@ namespace UnityEngine
 		public string text { get { return m_Text; } set { m_Text = value; } }
 		public bool done { get { return m_Done; } }
 		public bool wasCanceled { get { return m_Canceled; } }
-		public bool active { get { return !m_Done && !m_Canceled; } }
+		private bool active { get { return !m_Done && !m_Canceled; } }
 
 		internal void Answer(string text)
 		{

@@ -22,7 +22,7 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public void SetParent(Transform newParent, bool worldPositionStays = true)
+		private void SetParent(Transform newParent, bool worldPositionStays = true)
 		{
 			if ((object)newParent == (object)parentTransform)
 				return;
@@ -104,7 +104,6 @@ namespace UnityEngine
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 position)
 		{
@@ -112,14 +111,14 @@ namespace UnityEngine
 			return (object)parentTransform == null ? p : parentTransform.TransformPoint(p);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 position)
+		private Vector3 InverseTransformPoint(Vector3 position)
 		{
 			Vector3 p = ((object)parentTransform == null ? position : parentTransform.InverseTransformPoint(position)) - localPosition;
 			p = Quaternion.Inverse(localRotation) * p;
 			return new Vector3(Div(p.x, localScale.x), Div(p.y, localScale.y), Div(p.z, localScale.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 direction)
+		private Vector3 TransformDirection(Vector3 direction)
 		{
 			return rotation * direction;
 		}
