@@ -72,10 +72,10 @@ public class ShopTests
 		return h;
 	}
 
-	static void Click(int group, int id = 0, int price = 0, int quantity = 0, int typeID = 0, string store = null)
+	static void Click(int group, int price = 0, int quantity = 0, int typeID = 0, string store = null)
 	{
 		ShopBuyButton b = new GameObject("Buy").AddComponent<ShopBuyButton>();
-		b.thisItem = new ShopItem { group = group, ID = id, price = price, quantity = quantity, typeID = typeID, shopIdString = store };
+		b.thisItem = new ShopItem { group = group, price = price, quantity = quantity, typeID = typeID, shopIdString = store };
 		b.OnClick();
 		Engine.Step();
 	}
