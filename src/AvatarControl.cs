@@ -60,10 +60,12 @@ public class AvatarControl : MonoBehaviour
 		
 		void RotatePivot ()
 		{
-				if (Mathf.Abs (_transform.eulerAngles.x) < 15) {
+				// The tilt from -180 to 180; at a limit it still turns back inwards.
+				float tilt = _transform.eulerAngles.x > 180 ? _transform.eulerAngles.x - 360 : _transform.eulerAngles.x;
+				if (Mathf.Abs (tilt) < 15 || tilt * camMagnitude > 0) {
 						_transform.RotateAround (transform.position, Vector3.left, camMagnitude / speed * Time.deltaTime);
 				} else {
-						if (_transform.eulerAngles.x < 15)
+						if (tilt > 0)
 								_transform.eulerAngles = new Vector3 (15, _transform.eulerAngles.y, _transform.eulerAngles.z);
 						else
 								_transform.eulerAngles = new Vector3 (345, _transform.eulerAngles.y, _transform.eulerAngles.z);

@@ -29,6 +29,8 @@ public class BallBallsMenu : MonoBehaviour
 
 	void Start () 
 	{
+		CreateBallObjects();
+
 		// With the menu off, no opener button is created and no textures are loaded, so
 		// MoveSelector later falls back to a null defaultTexture.
 		if(!doBallsMenu)
@@ -99,8 +101,8 @@ public class BallBallsMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the seven built-in ball types only when no MainLoader exists. The order of adds sets
-	/// the index used by MoveSelector and iconsNumbers.
+	/// Builds the seven built-in ball types when no MainLoader exists, else takes the loaded ones.
+	/// The order of adds sets the index used by MoveSelector and iconsNumbers.
 	/// </summary>
 	private void CreateBallObjects()
 	{
@@ -127,6 +129,8 @@ public class BallBallsMenu : MonoBehaviour
 		}
 		else
 		{
+			// The loaded ball data, in the same order of IDs.
+			allBalls.AddRange(GameDataHolder.instance.allBalls.Values);
 		}
 
 	}	
@@ -174,8 +178,7 @@ public class BallBallsMenu : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Index i must be valid for both points and allBalls. Only points is range-checked, so an
-	/// allBalls shorter than points would throw here.
+	/// Index i must be valid for both points and allBalls; Start fills allBalls with every ball type.
 	/// </summary>
 	public void MoveSelector(int i, int manualPosXOffset = 0)
 	{

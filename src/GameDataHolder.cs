@@ -101,6 +101,7 @@ public class GameDataHolder : MonoBehaviour
 		{
 			if (tournamentLevels[action.GetLevelID()].GetTournamentInfo() == null)
 			{
+				tournamentLevels[action.GetLevelID()].SetTournamentInfo(new TournamentInfo());
 				newTournament = true;
 			}
 			else if (tournamentLevels[action.GetLevelID()].GetTournamentInfo().tournamentInProgress)
@@ -138,9 +139,8 @@ public class GameDataHolder : MonoBehaviour
 		Player[] ret = new Player[4];
 		for (int i=0, j=0; i<4 && j<100; j++)
 		{
-			// The int Random.Range excludes its upper bound, so the last player index is never
-			// drawn.
-			int num = Random.Range(0, players.Count-1);
+			// The int Random.Range excludes its upper bound, so every player index can be drawn.
+			int num = Random.Range(0, players.Count);
 			Debug.Log(num);
 			bool exists = false;
 			for (int k=0; k<4; k++)

@@ -362,8 +362,7 @@ public class Level : GameItem
 			{
 			case ELevelType.trainingLevel:
 
-				// For training levels, the check reads trainingLevels but the unlock writes
-				// challengeLevels at the same index.
+				// Training levels are unlocked from this one back to the first open one.
 				for (int i = ID; i >= 0 ; --i)
 				{
 					if( ! GameDataHolder.instance.trainingLevels[ i ].isLockedByPoints )
@@ -371,7 +370,7 @@ public class Level : GameItem
 						break;
 					}
 
-					GameDataHolder.instance.challengeLevels[ i ].isLockedByPoints = false;
+					GameDataHolder.instance.trainingLevels[ i ].isLockedByPoints = false;
 				}
 				
 				break;
@@ -412,8 +411,7 @@ public class Level : GameItem
 
 			case ELevelType.tournamentLevel:
 
-				// For tournament levels, the check reads tournamentLevels but the unlock writes
-				// challengeLevels.
+				// Tournament levels are unlocked from this one back to the first open one.
 				for (int i = ID; i >= 0 ; --i)			
 				{
 					if( ! GameDataHolder.instance.tournamentLevels[ i ].isLockedByPoints )
@@ -421,7 +419,7 @@ public class Level : GameItem
 						break;
 					}
 					
-					GameDataHolder.instance.challengeLevels[ i ].isLockedByPoints = false;
+					GameDataHolder.instance.tournamentLevels[ i ].isLockedByPoints = false;
 				}
 				break;
 
@@ -539,7 +537,7 @@ public class Level : GameItem
 	}
 
     /// <summary>
-    /// Sums the premium cost of still-locked challenge levels, walking back from this one until it
+    /// Sums the premium cost of still-locked levels of this type, walking back from this one until it
     /// meets an open or score-reached level. Example: levels needing 500 and 400 with costs 3 and
     /// 2, at a score of 300, give 5.
     /// </summary>
@@ -558,7 +556,7 @@ public class Level : GameItem
 			Level lev;
 			for (int j = i; j >= GameDataHolder.instance.levelGroups[ g ].firstLevelID; --j)
 			{
-				lev = GameDataHolder.instance.GetLevel(j, ELevelType.challengeLevel);
+				lev = GameDataHolder.instance.GetLevel(j, levelType);
 
 				if( lev.requiredPoints > PlayerDataHolder.instance.globalScore && lev.isLockedByPoints)
 				{

@@ -145,10 +145,6 @@ public class LevelControllerChallenge : LevelController
 
 		// set some stuff for global use
 		_instance = this;
-		// Taken before thisLevel is reassigned below, so it holds whatever level object the base
-		// class had. GetRewards later raises thisLevel.scoreTrophies, which is why the starting
-		// value is kept.
-		startingBestScore = thisLevel.scoreTrophies;
 
 		SwipeCatcher.inputEnabled = false;
 
@@ -172,6 +168,9 @@ public class LevelControllerChallenge : LevelController
 		{
 			Debug.Log("mian loader is not null somehow...");
 			thisLevel = MainLoader.Instance.gameDataHolder.challengeLevels[MainLoader.Instance.gameDataHolder.currentLevelID];
+			// GetRewards later raises thisLevel.scoreTrophies, which is why the starting value is
+			// kept.
+			startingBestScore = thisLevel.scoreTrophies;
 			shotsLeft = thisLevel.maxShots;
 
 
@@ -417,7 +416,7 @@ public class LevelControllerChallenge : LevelController
 			canShoot = false;
 
 			if(ballType != BallType.Basic)
-				usedBalls[ballType]++;
+				usedBalls[ballType] = (usedBalls.ContainsKey(ballType) ? usedBalls[ballType] : 0) + 1;
 
 			// Bonus balls do not cost a shot. Any non-basic ball is taken from the player's stock
 			// and saved.

@@ -12,6 +12,7 @@ public class LevelDetailsButton : LevelButton
 	{
         // Flips reqInfoDisplayed: set at once when turning on, cleared 0.3 s later when turning
         // off.
+        bool wasDisplayed = thisLevelHelper.reqInfoDisplayed;
         GameDataHolder.instance.StartCoroutine(StateUpdate());
 
 		details.SetActive(!details.activeSelf);
@@ -19,7 +20,7 @@ public class LevelDetailsButton : LevelButton
 		levelInfoText.SetActive(!levelInfoText.activeSelf);
 
         // The second coroutine runs only when the flag was already set before this click.
-        if (thisLevelHelper.reqInfoDisplayed)
+        if (wasDisplayed)
             thisLevelHelper.StartCoroutine(StateUpdate());
 	}
 	

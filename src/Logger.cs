@@ -11,18 +11,22 @@ public class Logger
 
 		/// <summary>
 		/// Lines are cut just before a space. With width 10, "aaaa bbbbbbbb" gives "aaaa" and "
-		/// bbbbbbbb", which concatenate back to the original text. A line with no space before the
-		/// limit walks commandLength below zero.
+		/// bbbbbbbb", which concatenate back to the original text. A line with no space after its
+		/// start is cut at the full width.
 		/// </summary>
 		public string SplitLog (int commandLength)
 		{
 				int first = 0;
+				int width = commandLength;
 				List<string> Lines = new List<string> ();
 				while (first < Text.Length) {
+						commandLength = width;
 						if (first + commandLength < Text.Length) {
-								while (Text [first + commandLength] != ' ') {
+								while (commandLength > 0 && Text [first + commandLength] != ' ') {
 										commandLength--;
 								}
+								if (commandLength == 0)
+										commandLength = width;
 						} else {
 								commandLength = Text.Length - first;
 						}

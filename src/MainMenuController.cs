@@ -118,9 +118,8 @@ public class MainMenuController : MonoBehaviour {
                 {
                     if (swipeStarted)
                     {
-                        // The ray uses swipeEnd, the last release position, not the current
-                        // pointer position.
-                        RaycastHit[] hits = Physics.RaycastAll(UICamera.ScreenPointToRay(swipeEnd), 10, 1 << 14);
+                        // The ray goes through the current pointer position.
+                        RaycastHit[] hits = Physics.RaycastAll(UICamera.ScreenPointToRay(Input.mousePosition), 10, 1 << 14);
                         for (int i = 0; i < hits.Length; i++)
                         {
                             MonoBehaviour obj = hits[i].collider.GetComponent(typeof(MonoBehaviour)) as MonoBehaviour;

@@ -164,8 +164,7 @@ public class Player
 		foreach( Transform child in finalGoToReturn.transform ){
 			if(child.renderer != null){
 				if(child.renderer.materials.Length == 2){
-					// Uses the stored player's sex, not this instance's.
-					changeNationalitySkin(child, PlayerDataHolder.instance.player.sex);
+					changeNationalitySkin(child, sex);
 				}
 			}
 		}

@@ -277,9 +277,8 @@ public class PlayerPrefsController : MonoBehaviour
     public Nationality LoadNationalityData(int ID)
     {
         Nationality nat = null;
-        // Checks SecurePrefs even on the old-data path, so a nationality only in plain PlayerPrefs
-        // is reported missing.
-        if (SecurePrefs.HasKey("Nationality" + ID))
+        // Old data is looked up in plain PlayerPrefs, where the old-data branch below reads it.
+        if (versionCode <= 3 ? PlayerPrefs.HasKey("Nationality" + ID) : SecurePrefs.HasKey("Nationality" + ID))
         {
             if (versionCode <= 3)
             {

@@ -74,8 +74,8 @@ public class PopupController : MonoBehaviour {
             if (WinLooseInfo.infoPresent) return;
 
             RaycastHit hit;
-            // The third argument here lands in the distance parameter, not the layer mask.
-            if (Physics.Raycast(popupCam.ScreenPointToRay(Input.mousePosition), out hit, 1 << 16))
+            // Only colliders on the popup layer (16) are hit.
+            if (Physics.Raycast(popupCam.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, 1 << 16))
             {
                 if (hit.collider.CompareTag("popupBtn1"))
                 {

@@ -59,8 +59,8 @@ public class ShopUIController : MonoBehaviour {
         shopPages[shopCurrGroup].GetComponent<PaneSwipeNew>().panes.Add(go.transform);
 
         //shop items
-        pos = shopPages[shopCurrGroup].transform.position;
         shopCurrGroup++;
+        pos = shopPages[shopCurrGroup].transform.position;
 
         ShopItem si;
         // shopItems is read by key; a missing key raises the count so the loop still reaches the

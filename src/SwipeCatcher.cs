@@ -175,8 +175,8 @@ public class SwipeCatcher : Touchable
     }
 
     /// <summary>
-    /// The ball is thrown only when the one-second window runs out while a drag was registered. If
-    /// the finger lifts early, the yield break returns without throwing.
+    /// The ball is thrown when the finger lifts or the one-second window runs out, if a drag was
+    /// registered.
     /// </summary>
     private IEnumerator StartShootTime() // START SHOOTING THE BALL
     {
@@ -186,7 +186,7 @@ public class SwipeCatcher : Touchable
             shootTime -= Time.deltaTime;
             side = GetDirection(); // GET A DIRECTIN OF A TOUCH
             GetMaxX(side); // GET AN X POSITION
-            if (shotRelease) yield break; // THROW THE BALL
+            if (shotRelease) break; // THROW THE BALL
             yield return null;
         }
         if (dragRegistered) // IF THERE WAS A DRAGIN OF FINGER

@@ -117,12 +117,12 @@ public class TutorialController : MonoBehaviour {
         MainMenuController.inputEnabled = false;
         MainMenuController.escapeEnabled = false;
 
+        tutorial.SetActive(true);
         if (part1 ? pages[page].hilightedObj : part2pages[page].hilightedObj)
         {
             var pos = part1 ? pages[page].hilightedObj.position : part2pages[page].hilightedObj.position;
             // z = -3 puts the highlight in front of the menu.
             pos.z = -3;
-            tutorial.SetActive(true);
             hilight.position = pos;
             hilight.localScale = part1 ? pages[page].hilightedObj.lossyScale : part2pages[page].hilightedObj.lossyScale;
         }

@@ -52,11 +52,11 @@ public class tempScript : MonoBehaviour {
 		{
 			if ((screenSize.x - Screen.width) >= (screenSize.y - Screen.height))
 			{
-				eType = EscaleType.scaleYDown;
+				eType = EscaleType.scaleXDown;
 			}
 			else
 			{
-				eType = EscaleType.scaleXDown;
+				eType = EscaleType.scaleYDown;
 			}
 		}
 		

@@ -14,7 +14,9 @@ public class LevelTests
 		using (Host host = new Host())
 		{
 			host.Save(() => { });
-			string log = host.Run(ToGroup0 + "click Details;texts;quit");
+			// Play waits while the details are open, and goes once they are closed.
+			string log = host.Run(ToGroup0 + "click Details;texts;wait 1;click Play;wait 1;click Details;wait 1;click Play;wait 1;quit");
+			Assert.True(log.IndexOf("Screen: LevelStart_0") > log.LastIndexOf("> click Details"), log);
 			Assert.Contains("[CountrySelectionController] Showing group 0, levels from 0", log);
 			Assert.Contains("[Text] LevelInfoName: Level 1", log);
 			Assert.Contains("[Text] Req2Shots: in 3 shots or less", log);
@@ -32,11 +34,13 @@ public class LevelTests
 		{
 			host.Save(() => { });
 			string log = host.Run(ToGroup0 + "texts;click Play;wait 2.5;swipe 640 500 640 500 0.1;wait 4;" +
-				"shoot Shield1;wait 4;shoot Shield2;wait 6;texts;click ClaimButton;wait 2;texts;quit");
+				"swipe 640 20 392 322 0.3;wait 4;shoot Shield2;wait 6;texts;click ClaimButton;wait 2;texts;quit");
 			Assert.DoesNotContain("EXCEPTION", log);
 			Assert.Contains("[GamePlayController] Loading level: type challengeLevel, ID 0", log);
 			int skipped = log.IndexOf("reseting animation");
-			Assert.True(skipped > 0 && skipped < log.IndexOf("> shoot Shield1"), "a tap skips the intro");
+			int swipe = log.IndexOf("> swipe 640 20");
+			Assert.True(skipped > 0 && skipped < swipe, "a tap skips the intro");
+			Assert.Contains("snd_ballTarget", log.Substring(swipe, log.IndexOf("> shoot Shield2") - swipe)); // a quick swipe at Shield1 hits it
 			int claim = log.IndexOf("> click ClaimButton");
 			string results = log.Substring(0, claim), menu = log.Substring(claim);
 			Assert.Contains("[Text] WinLooseText: You Won !", results);
@@ -82,13 +86,16 @@ public class LevelTests
 	[InlineData(5, 0, 0, 0, 0, 0)]
 	[InlineData(1, 2, 3, 1, 0, 1)]
 	[InlineData(3, 2, 2, 0, 0, 0)]
+	[InlineData(1, 3, 3, 0, 0, 0)]
 	public void WinScoresByShotsAndPaysOnlyTiersAboveTheEarlierBest(int shots, int best, int score, int cups, int water, int vip)
 	{
 		LevelControllerChallenge lc = Level0(best);
 		PlayerDataHolder p = PlayerDataHolder.instance;
 		var before = (p.globalScore, p.waterBottles, p.premiumPoints);
 		lc.activeBlockers.Clear();
+		GameDataHolder.sessionPerfectScores = 0;
 		LevelResults r = Evaluate(lc, shots);
+		Assert.Equal(score == 3 && best < 3 ? 1 : 0, GameDataHolder.sessionPerfectScores); // a first perfect score only
 		Assert.True(r.won);
 		Assert.Equal(score, r.score);
 		Assert.Equal((before.globalScore + cups, before.waterBottles + water, before.premiumPoints + vip), (p.globalScore, p.waterBottles, p.premiumPoints));

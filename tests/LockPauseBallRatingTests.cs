@@ -68,14 +68,18 @@ public class LockPauseBallRatingTests
 		{
 			Player p = new Player { isHumanPlayer = true };
 			p.AddBall(BallType.Bonus, 1);
+			p.AddBall(BallType.Quick, 1);
 			host.Save(() => SecurePrefs.SetString("PlayerData", GlobalHelper.PlayerToString(p)));
 			string[] t = Texts(host.Run(Group0 + "click Play;wait 8;click BallMenuButton;texts;swipe 380 200 380 200 0.1;shoot Shield1;wait 4;texts;" +
-				"click BallMenuButton;swipe 380 200 380 200 0.1;shoot Box1;wait 4;texts;quit"));
+				"click BallMenuButton;swipe 380 200 380 200 0.1;shoot Box1;wait 4;texts;" +
+				"click BallMenuButton;swipe 530 200 530 200 0.1;shoot Balloon;wait 4;texts;quit"));
 			Assert.Contains("BallIconCount: 1", t[1]);
 			Assert.Contains("[BallIconHelper] Ball chosen: Bonus", t[1]);
 			Assert.Contains("[Ball] shot from", t[1]);
 			Assert.Contains("ShotsText: Shots: 5", t[2]);
 			Assert.Contains("ShotsText: Shots: 4", t[3]); // an emptied type is not chosen again
+			Assert.Contains("[BallIconHelper] Ball chosen: Quick", t[3]);
+			Assert.Contains("ShotsText: Shots: 3", t[4]); // a type the level keeps no count of shoots too
 			host.Save(() => Assert.Equal(0, GlobalHelper.StringToPlayer(null, SecurePrefs.GetString("PlayerData")).GetBallAmount(BallType.Bonus)));
 		}
 	}
@@ -111,7 +115,7 @@ public class LockPauseBallRatingTests
 		PlayerDataHolder.instance.globalScore = score;
 		for (int i = 0; i < 24; i++)
 		{
-			Level l = new Level { requiredPoints = 2 * i, costToUnlockPremium = 1, isLockedByPoints = i > 0, group = i / 12, coolDownTime = 600, tries = 3, triesLeft = 3, costToUnlockWater = 2 };
+			Level l = new Level { levelType = ELevelType.challengeLevel, requiredPoints = 2 * i, costToUnlockPremium = 1, isLockedByPoints = i > 0, group = i / 12, coolDownTime = 600, tries = 3, triesLeft = 3, costToUnlockWater = 2 };
 			l.SetID(i);
 			GameDataHolder.instance.challengeLevels[i] = l;
 		}
@@ -127,6 +131,21 @@ public class LockPauseBallRatingTests
 		GameDataHolder.instance.challengeLevels[5].isLockedByPoints = false;
 		Assert.Equal(9, GameDataHolder.instance.challengeLevels[14].CalculateVipsToUnlock());
 		Assert.Equal(4, Levels(20).CalculateVipsToUnlock());
+	}
+
+	[Fact]
+	public void VipCardsUnlockTrainingAndTournamentLevelsOfTheirOwnType()
+	{
+		Levels(0);
+		PlayerDataHolder.instance.premiumPoints = 5;
+		foreach (ELevelType type in new[] { ELevelType.trainingLevel, ELevelType.tournamentLevel })
+		{
+			Level l = new Level { levelType = type, requiredPoints = 5, costToUnlockPremium = 2, isLockedByPoints = true };
+			(type == ELevelType.trainingLevel ? GameDataHolder.instance.trainingLevels : GameDataHolder.instance.tournamentLevels)[0] = l;
+			Assert.True(l.VipUnlock());
+			Assert.False(l.isLockedByPoints);
+		}
+		Assert.Equal(1, PlayerDataHolder.instance.premiumPoints);
 	}
 
 	[Fact]

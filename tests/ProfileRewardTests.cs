@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -21,7 +22,7 @@ public class ProfileRewardTests
 	static void SetDaily(int tier, int daysAgo)
 	{
 		SecurePrefs.SetInt("daily_rewards.last_tier", tier);
-		SecurePrefs.SetString("daily_rewards.last_date", DateTime.Now.AddDays(-daysAgo).ToString());
+		SecurePrefs.SetString("daily_rewards.last_date", DateTime.Now.AddDays(-daysAgo).ToString(CultureInfo.InvariantCulture));
 	}
 
 	[Fact]
@@ -55,6 +56,15 @@ public class ProfileRewardTests
 		Assert.Equal(4, SecurePrefs.GetInt("daily_rewards.last_tier"));
 		Assert.Equal(1, tier(7, 1));
 		Assert.Equal(1, tier(5, 2));
+
+		// A date saved under one locale is read the same under another.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+		Assert.Equal(1, tier(5, 2));
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
+		DailyRewards.Init();
+		Assert.Equal(0, DailyRewards.GetRewardTier());
+		CultureInfo.CurrentCulture = culture;
 	}
 
 	[Fact]

@@ -32,7 +32,7 @@ public class SceneHelperTests
 		using (Host host = new Host())
 		{
 			string log = PlayLevel(host, "click UIItem-900;click UIItem-900;wait 1;click UIItem-900;wait 1;click UIItem-900");
-			Assert.Contains("Created UIItem1 under key 0\nScalingscaleYDown", log);
+			Assert.Contains("Created UIItem1 under key 0\nScalingscaleXDown", log);
 			Assert.Contains("State: opening\nEND State: opening", log);
 			Assert.Contains("State: opened\nEND State: closing", log);
 			Assert.Equal(2, log.Split("State: closed\nEND State: opening").Length - 1);
@@ -52,21 +52,20 @@ public class SceneHelperTests
 		Assert.Equal(4, first.Where(p => p != null && !p.isHumanPlayer).Distinct().Count());
 		data.PrepareTournament(play);
 		Assert.Same(first, info.contestants);
+
+		data.tournamentLevels[0].SetTournamentInfo(null);
+		data.PrepareTournament(new UIAction(EMainActionType.OpenTournament, 0, 0, string.Empty, 0, null));
+		Assert.True(data.tournamentLevels[0].GetTournamentInfo().tournamentInProgress);
 	}
 
 	[Fact]
-	public void ContestantsAreFourDifferentPlayersNeverTheLast()
+	public void ContestantsAreFourDifferentPlayersTheLastToo()
 	{
 		Engine.Reset();
 		GameDataHolder data = new GameObject().AddComponent<GameDataHolder>();
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < 4; i++)
 			data.players[i] = new Player { nationality = new Nationality() };
-		for (int n = 0; n < 20; n++)
-		{
-			Player[] c = data.ChooseRandomPlayerForTournament();
-			Assert.Equal(4, c.Distinct().Count());
-			Assert.DoesNotContain(data.players[4], c);
-		}
+		Assert.Equal(data.players.Values.ToHashSet(), data.ChooseRandomPlayerForTournament().ToHashSet());
 	}
 
 	[Fact]
@@ -129,14 +128,27 @@ public class SceneHelperTests
 		Engine.Run(1);
 		Assert.InRange(cam.transform.eulerAngles.x, 0.5f, 15.01f);
 		Assert.NotEqual(-10f, cam.transform.position.z);
+
+		// It keeps turning up to the 15 degree limit and stays there, then a drag up turns it back.
+		Engine.Run(5);
+		Assert.InRange(cam.transform.eulerAngles.x, 14.5f, 15.5f);
+		Engine.PointerDown(new Vector2(100, 0));
+		for (int y = 0; y < 360; y += 30)
+		{
+			Engine.PointerMove(new Vector2(100, y));
+			Engine.Step();
+		}
+		Engine.PointerUp(new Vector2(100, 360));
+		Engine.Run(1);
+		Assert.InRange(cam.transform.eulerAngles.x, 0.5f, 14f);
 	}
 
 	[Theory]
 	[InlineData(0, 0, 1280, 720)]
 	[InlineData(640, 480, 960, 720)]
 	[InlineData(1000, 300, 1280, 384)]
-	[InlineData(2560, 1000, 1843.2f, 720)]
-	[InlineData(1000, 1000, 1280, 1280)]
+	[InlineData(2560, 1000, 1280, 500)]
+	[InlineData(1000, 1000, 720, 720)]
 	public void TempScriptFitsItsRootItemToTheScreen(float w, float h, float x, float y)
 	{
 		Engine.Reset();
@@ -157,6 +169,7 @@ public class SceneHelperTests
 		items.AddComponent<UIItemsController>();
 		GameObject go = new GameObject("BallBallsMenu");
 		go.transform.parent = items.transform;
+		go.AddComponent<Renderer>().material = new Material(Shader.Find("Unlit/Texture"));
 		BallBallsMenu menu = go.AddComponent<BallBallsMenu>();
 		menu.doBallsMenu = true;
 		menu.menuState = EballMenuState.closed;
@@ -164,6 +177,8 @@ public class SceneHelperTests
 		menu.iconsTransforms[0].parent = go.transform;
 		menu.points = new[] { new Vector3(80, 0, 0) };
 		Engine.Step();
+		menu.MoveSelector(0);
+		Assert.Equal(new Vector3(72, 8, 0), menu.selectorPosition);
 		UIAction tap = UIItemsController.Instance.GetUIItem(0).action;
 		Transform icon = menu.iconsTransforms[0];
 

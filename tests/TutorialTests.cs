@@ -13,7 +13,7 @@ public class TutorialTests : System.IDisposable
 		BallIconHelper.tutorialAllowedBall = BallType.Basic;
 	}
 
-	const string Part1 = "wait 4;click ToPlayer;wait 1;click ChangeName;wait 1;texts;type Bob;wait 1;click Home;wait 1;" +
+	const string Part1 = "wait 2;texts;wait 2;click ToPlayer;wait 1;click ChangeName;wait 1;texts;type Bob;wait 1;click Home;wait 1;" +
 		"swipe 1100 415 100 415;wait 1;click TrainingPlay;wait 5;";
 	const string Training = "swipe 640 300 640 300 0.1;wait 1;shoot Target1;wait 4;shoot Target2;wait 4;" +
 		"click BallMenuButton;wait 1;swipe 380 200 380 200 0.1;wait 1;shoot Target3;wait 4;shoot Target1;wait 6;";
@@ -26,6 +26,7 @@ public class TutorialTests : System.IDisposable
 		{
 			string log = host.Run(Part1 + Training + Part2);
 			Assert.DoesNotContain("EXCEPTION", log);
+			Assert.Contains("[Text] Hint: Welcome! Let's set up your player.", log.Split("> texts")[1]);
 			int typed = log.IndexOf("> type Bob");
 			Assert.Contains("[Text] Hint: Type your name.", log.Substring(0, typed));
 			Assert.Contains("[Host] ModeCarousel at pane 1", log);

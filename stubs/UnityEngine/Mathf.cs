@@ -6,7 +6,7 @@ namespace UnityEngine
 	public struct Mathf
 	{
 		public const float PI = (float)Math.PI;
-		internal const float Infinity = float.PositiveInfinity;
+		public const float Infinity = float.PositiveInfinity;
 		internal const float Deg2Rad = PI / 180f;
 		internal const float Rad2Deg = 180f / PI;
 
