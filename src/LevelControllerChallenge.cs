@@ -104,18 +104,17 @@ public class LevelControllerChallenge : LevelController
 						_instance.ball.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 						break;
 						
-						// Fat and every type except Small lower the ball by 0.3, so setting one of
-						// those types twice in a row lowers the ball twice. ReactTimer resets to
-						// Basic after every shot, which lowers it again from the reset position.
+						// Fat and every type except Small sit 0.3 below the start position, however
+						// often a type is set. ReactTimer resets to Basic after every shot.
 						case BallType.Fat:
 						_instance.ball.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
-						v3 = _instance.ball.transform.position;
+						v3 = _instance.ballStartPosition;
 						v3.y -= 0.3f;
 						 _instance.ball.transform.position = v3;
 						break;
 
 						default:
-						v3 = _instance.ball.transform.position;
+						v3 = _instance.ballStartPosition;
 						v3.y -= 0.3f;
 						_instance.ball.transform.position = v3;
 						_instance.ball.transform.localScale = Vector3.one;
@@ -586,7 +585,6 @@ public class LevelControllerChallenge : LevelController
 				Achievements.Queue(AchievID.Cartons2);
 				GameDataHolder.instance.achievementInfoDict[301].unlocked = true;
 				GameDataHolder.instance.StartCoroutine(GameDataHolder.instance.SaveData());
-				AnalGooglePlug.SendEventtoGoogle("Achievements_unlocked", "301", string.Empty, 0);
 				break;
 			case 100:
 				Debug.Log("[Achiev] Queuing achievement, id: 302");
@@ -791,7 +789,7 @@ public class LevelControllerChallenge : LevelController
 		while (difTime > 0)
 		{
 			// get time past
-			thisLevel.playedTotalSeconds = Time.time - startTime;
+			thisLevel.playedTotalSeconds += Time.deltaTime;
 			thisLevel.playedSeconds = Time.time - startTime;
 
 			difTime = thisLevel.maxPlayTime - thisLevel.playedSeconds;
@@ -831,7 +829,7 @@ public class LevelControllerChallenge : LevelController
 			AdManager.IncrementLosesCount();
 		}
 
-		if (shotsLeft <= 0)
+		if (shotsLeft <= 0 && activeBlockers.Count > 0)
 		{
 			Debug.Log("lost");
 			gameWinState = EGamePlayWinState.lost;
@@ -839,7 +837,7 @@ public class LevelControllerChallenge : LevelController
 		}
 
 		// A win needs every registered shield or trash target removed and no timeout, even if
-		// shots have run out. In that case the state set to lost above is overwritten with won.
+		// shots have run out.
 		if (activeBlockers.Count <= 0 && !timeOut)
 		{
 			Debug.Log("win");

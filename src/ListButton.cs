@@ -53,6 +53,8 @@ public class ListButton : BasicButton, IUIUpdatable
     {
         // Waiting a frame lets every tab's Awake register its page before comparing.
         yield return new WaitForEndOfFrame();
+        // The button may be gone by then, e.g. after a scene change.
+        if (this == null) yield break;
 
         Debug.Log("pageGroupID:" + pageGroupID + " name:" + activePages[pageGroupID].name + " target:" + targetPage);
 

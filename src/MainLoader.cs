@@ -28,12 +28,12 @@ public class MainLoader : MonoBehaviour {
 	
 	void Awake () {
 		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
-		// A second copy that comes from a scene reload destroys itself but still runs the code
-		// below.
+		// A second copy that comes from a scene reload destroys itself and stops here.
 		if (instance) {
 			DestroyImmediate(transform.gameObject);
 
 			Loader.instance.HideLoader(false, true, false);
+			return;
 		}
 		else {
 			GameObject.DontDestroyOnLoad(this.transform.gameObject);

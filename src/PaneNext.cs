@@ -11,8 +11,8 @@ public class PaneNext : AbstractButton, IClickable
     {
         get
         {
-			// Active while a pane lies to the right of the current one.
-			return controlledScript.activeItemIndex < controlledScript.panes.Count - 1;
+			// Active while Next can still move, up to the last offsetLastPane panes.
+			return controlledScript.activeItemIndex < controlledScript.panes.Count - controlledScript.offsetLastPane;
         }
     }
 

@@ -142,6 +142,8 @@ public class PaneSwipeNew : MonoBehaviour
         if (pos > panes.Count - offsetLastPane)
 			pos = panes.Count - offsetLastPane;
 
+		// Stops a snap still running toward another pane, as Next and Prev do.
+		StopAllCoroutines();
 		StartCoroutine(SetAtNearest(-pos));
 	}
 

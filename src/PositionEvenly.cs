@@ -22,9 +22,9 @@ public class PositionEvenly : MonoBehaviour {
         // Needs at least two buttons; one button divides by zero. Example: width 20, buttons
         // 2+2+2, margins 1 and 1 give (20-6-2)/2 = 6.
         float interMargin = (screenWidth - totalWidth - marginLeft - marginRight)/(buttons.Length - 1);
-        // Starts at the left edge of the margin-reduced span, centred on zero, e.g. -(20-2)/2 =
+        // Starts at the left screen edge plus the left margin, centred on zero, e.g. -20/2 + 1 =
         // -9.
-        float currentx = -(screenWidth - marginLeft-marginRight) / 2;
+        float currentx = -screenWidth / 2 + marginLeft;
         for (int i = 0; i < buttons.Length; ++i)
         {
             Debug.Log(string.Format("[PositionEvenly] interMargin: {0}, currentx: {1}, totalWidth: {2}", interMargin, currentx, totalWidth));
