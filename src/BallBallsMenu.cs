@@ -14,7 +14,7 @@ public class BallBallsMenu : MonoBehaviour
 	List<Ball> allBalls = new List<Ball>();
 
 	public int choosedBallIndex;
-	private int bM0;
+	private int ballMenuButtonKey;
 	private int bM1;
 	public Vector3 selectorPosition;
 	public int selectedBall;
@@ -39,7 +39,7 @@ public class BallBallsMenu : MonoBehaviour
 		}
 
 		// Our button to open menu
-		UIItem _UIItem = new UIItem(
+		UIItem ballMenuButton = new UIItem(
 			//UIItem
 			-900, //ID
 			string.Empty, //name
@@ -73,8 +73,8 @@ public class BallBallsMenu : MonoBehaviour
 		
 		// The returned key indexes uiItemsDict, so the lookup on the next line relies on
 		// CreateUIItem having registered the item under that key.
-		bM0 = UIItemsController.Instance.CreateUIItem(_UIItem);
-		UIItemsController.Instance.uiItemsDict[bM0].GetTransform().gameObject.SetActive(true);
+		ballMenuButtonKey = UIItemsController.Instance.CreateUIItem(ballMenuButton);
+		UIItemsController.Instance.uiItemsDict[ballMenuButtonKey].GetTransform().gameObject.SetActive(true);
 
 		// Texture for missing ball
 		defaultTexture = Resources.Load("Textures/UISystem/balls/normal_ball", typeof(Texture2D)) as Texture2D;

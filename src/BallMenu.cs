@@ -22,12 +22,12 @@ public class BallMenu : MonoBehaviour
         // The Basic icon sits at +150 and each later icon adds 150, so the third icon sits at
         // +450.
         Vector3 pos = new Vector3(150, 0, 0);
-        GameObject tmp = Instantiate(ballIconPrefab, transform.position + pos, Quaternion.identity) as GameObject;
+        GameObject icon = Instantiate(ballIconPrefab, transform.position + pos, Quaternion.identity) as GameObject;
         pos.x += 150;
 
         // Basic is always offered, whatever its count.
-        tmp.GetComponentInChildren<BallIconHelper>().Setup(BallType.Basic);
-        tmp.transform.parent = ballSelection.transform;
+        icon.GetComponentInChildren<BallIconHelper>().Setup(BallType.Basic);
+        icon.transform.parent = ballSelection.transform;
 
         if (GameDataHolder.instance.currentLevelTypePlaying != ELevelType.trainingLevel)
         {
@@ -37,11 +37,11 @@ public class BallMenu : MonoBehaviour
                 if (PlayerDataHolder.instance.player.GetBallAmount(ballType) <= 0)
                     continue;
 
-                tmp = Instantiate(ballIconPrefab, transform.position + pos, Quaternion.identity) as GameObject;
+                icon = Instantiate(ballIconPrefab, transform.position + pos, Quaternion.identity) as GameObject;
                 pos.x += 150;
 
-                tmp.GetComponentInChildren<BallIconHelper>().Setup(ballType);
-                tmp.transform.parent = ballSelection.transform;
+                icon.GetComponentInChildren<BallIconHelper>().Setup(ballType);
+                icon.transform.parent = ballSelection.transform;
             }
         }
         else
@@ -55,11 +55,11 @@ public class BallMenu : MonoBehaviour
 	            if (lct.tutorialBalls[ballType] <= 0)
 	                continue;
 
-	            tmp = Instantiate(ballIconPrefab, transform.position + pos, Quaternion.identity) as GameObject;
+	            icon = Instantiate(ballIconPrefab, transform.position + pos, Quaternion.identity) as GameObject;
                 pos.x += 150;
 
-	            tmp.GetComponentInChildren<BallIconHelper>().Setup(ballType);
-	            tmp.transform.parent = ballSelection.transform;
+	            icon.GetComponentInChildren<BallIconHelper>().Setup(ballType);
+	            icon.transform.parent = ballSelection.transform;
             }
         }
     }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class Cutouts:MonoBehaviour
 {
 
-		private Texture2D textureCutouts;
+		private Texture2D textureHead;
 		
 		public GameObject footer;
 
@@ -19,14 +19,14 @@ public class Cutouts:MonoBehaviour
 		{
 				int n = 0;
 				bTest = true;
-				foreach (MenuPlayerInfo askChangeName in MainMenu.menuPlayerInfos) {
-						textureCutouts = askChangeName.GetPlayerImage (1, EquipmentSlot.Head);
+				foreach (MenuPlayerInfo playerInfo in MainMenu.menuPlayerInfos) {
+						textureHead = playerInfo.GetPlayerImage (1, EquipmentSlot.Head);
 						
-						Texture2D textureHands = askChangeName.GetPlayerImage (0, EquipmentSlot.RightHand);
+						Texture2D textureHands = playerInfo.GetPlayerImage (0, EquipmentSlot.RightHand);
 						
-						Texture2D body = askChangeName.GetPlayerImage (2, EquipmentSlot.LeftHand);
+						Texture2D body = playerInfo.GetPlayerImage (2, EquipmentSlot.LeftHand);
 						
-						Texture2D legs = askChangeName.GetPlayerImage (3, EquipmentSlot.RightHand);
+						Texture2D legs = playerInfo.GetPlayerImage (3, EquipmentSlot.RightHand);
 						
 						
 
@@ -36,7 +36,7 @@ public class Cutouts:MonoBehaviour
 								n = -1;
 						// The list order is hands, head, body, legs, which differs from the order
 						// the images are fetched in.
-						textures [n + 1] = new List<Texture2D> (new Texture2D[4]{ textureHands, textureCutouts , body,legs });
+						textures [n + 1] = new List<Texture2D> (new Texture2D[4]{ textureHands, textureHead , body,legs });
 						n++;
 				}
 

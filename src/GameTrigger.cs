@@ -200,11 +200,11 @@ public class GameTrigger : MonoBehaviour
 		}
 
 
-		float growOb = 2f;
+		float growTarget = 2f;
 		float rate = 0.5f;
 		if(grow > 0.0f)
 		{
-			growOb = grow;
+			growTarget = grow;
 		}
 		if(rateT > 0.0f)
 		{
@@ -222,9 +222,9 @@ public class GameTrigger : MonoBehaviour
 				blink = true;
 			}
 				
-			newScale.x = GlobalHelper.CubicEaseOut(t, oldScale.x, growOb, 1f);
-			newScale.y = GlobalHelper.CubicEaseOut(t, oldScale.y, growOb, 1f);
-			newScale.z = GlobalHelper.CubicEaseOut(t, oldScale.z, growOb, 1f);
+			newScale.x = GlobalHelper.CubicEaseOut(t, oldScale.x, growTarget, 1f);
+			newScale.y = GlobalHelper.CubicEaseOut(t, oldScale.y, growTarget, 1f);
+			newScale.z = GlobalHelper.CubicEaseOut(t, oldScale.z, growTarget, 1f);
 			transform.localScale = newScale;
 				
 			yield return null;

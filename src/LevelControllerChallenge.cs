@@ -309,8 +309,8 @@ public class LevelControllerChallenge : LevelController
 		// wait until idle anim has started
 		while (true)
 		{
-			AnimatorStateInfo b = animShooter.GetCurrentAnimatorStateInfo(0);
-			if (b.nameHash == idleAnimName)
+			AnimatorStateInfo stateInfo = animShooter.GetCurrentAnimatorStateInfo(0);
+			if (stateInfo.nameHash == idleAnimName)
 			{
 				ResetPositionAfterAnimations();
 				break;
@@ -721,10 +721,10 @@ public class LevelControllerChallenge : LevelController
 		foreach (Transform t in instantiatedBlockers.transform)
 		{
 			Blocker blocker = null;
-			GameTrigger temp = t.GetComponent<GameTrigger>();
-			if (temp != null)
+			GameTrigger trigger = t.GetComponent<GameTrigger>();
+			if (trigger != null)
 			{
-				blocker = t.GetComponent<GameTrigger>().blocker;
+				blocker = trigger.blocker;
 			}
 
 			if (blocker != null)

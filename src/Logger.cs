@@ -14,28 +14,28 @@ public class Logger
 		/// bbbbbbbb", which concatenate back to the original text. A line with no space after its
 		/// start is cut at the full width.
 		/// </summary>
-		public string SplitLog (int commandLength)
+		public string SplitLog (int lineLength)
 		{
 				int first = 0;
-				int width = commandLength;
-				List<string> Lines = new List<string> ();
+				int width = lineLength;
+				List<string> lines = new List<string> ();
 				while (first < Text.Length) {
-						commandLength = width;
-						if (first + commandLength < Text.Length) {
-								while (commandLength > 0 && Text [first + commandLength] != ' ') {
-										commandLength--;
+						lineLength = width;
+						if (first + lineLength < Text.Length) {
+								while (lineLength > 0 && Text [first + lineLength] != ' ') {
+										lineLength--;
 								}
-								if (commandLength == 0)
-										commandLength = width;
+								if (lineLength == 0)
+										lineLength = width;
 						} else {
-								commandLength = Text.Length - first;
+								lineLength = Text.Length - first;
 						}
-						Lines.Add (Text.Substring (first, commandLength));
-						first += commandLength;
+						lines.Add (Text.Substring (first, lineLength));
+						first += lineLength;
 				}
 				string res = "";
-				foreach (string Line in Lines) {
-						res += Line;
+				foreach (string line in lines) {
+						res += line;
 				}
 				return res;
 		}

@@ -244,9 +244,9 @@ public class MainLoader : MonoBehaviour {
 	}
 	
 	IEnumerator LoadDataHolders () {
-		GameObject gameObject = new GameObject("GameDataHolder");
-		gameDataHolder = gameObject.AddComponent<GameDataHolder>();
-		gameObject.transform.parent = transform;
+		GameObject gameDataObject = new GameObject("GameDataHolder");
+		gameDataHolder = gameDataObject.AddComponent<GameDataHolder>();
+		gameDataObject.transform.parent = transform;
 
 		GameObject playerObject = new GameObject("PlayerDataHolder");
 		playerDataHolder = playerObject.AddComponent<PlayerDataHolder>();

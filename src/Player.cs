@@ -75,12 +75,12 @@ public class Player
 			{//add quantity to the total
 				
 				// Decodes the stored value before adding, then encodes the sum again.
-				quantity += myBalls[ballID] ^ 1397703000;
-				myBalls[ballID] = quantity ^ 1397703000;
+				quantity += myBalls[ballID] ^ PlayerDataHolder.xorKey;
+				myBalls[ballID] = quantity ^ PlayerDataHolder.xorKey;
 			}
 			else//no quantity added before
 			{//set the added quantity
-				myBalls[ballID] = quantity ^ 1397703000;
+				myBalls[ballID] = quantity ^ PlayerDataHolder.xorKey;
 			}			
 		}
 		
@@ -95,10 +95,10 @@ public class Player
 			}
 			if(myBalls.ContainsKey(ballID)) //if was added earlier
 			{
-				quantity = (myBalls[ballID] ^ 1397703000) - quantity ;
+				quantity = (myBalls[ballID] ^ PlayerDataHolder.xorKey) - quantity ;
 				
 				if(quantity<0){quantity =0;}
-				myBalls[ballID] = quantity ^ 1397703000;
+				myBalls[ballID] = quantity ^ PlayerDataHolder.xorKey;
 			}
 		}
 	/// <summary>
@@ -108,7 +108,7 @@ public class Player
 		{	
 		int quantity = 0;
 			try{
-			quantity = myBalls[ballID] ^ 1397703000;
+			quantity = myBalls[ballID] ^ PlayerDataHolder.xorKey;
 			}
 			catch(NullReferenceException){
 				}
@@ -147,14 +147,14 @@ public class Player
 	/// callers must use the returned transform. Only children with exactly two materials are
 	/// reskinned.
 	/// </summary>
-	public Transform PreparePlayerObject(GameObject t, GameObject[] models){
+	public Transform PreparePlayerObject(GameObject playerObject, GameObject[] models){
 
-		Quaternion rotation = t.transform.rotation;
-		Vector3 position = t.transform.position;
-		GameObject finalGoToReturn = t;
+		Quaternion rotation = playerObject.transform.rotation;
+		Vector3 position = playerObject.transform.position;
+		GameObject finalGoToReturn = playerObject;
 		if (sex == (int)Gender.Female)
 		{
-			GameObject.DestroyImmediate(t.gameObject);
+			GameObject.DestroyImmediate(playerObject.gameObject);
 			finalGoToReturn = GameObject.Instantiate (models[2], position, rotation) as GameObject;
 			finalGoToReturn.transform.rotation = rotation;
 			finalGoToReturn.transform.position = position;

@@ -9,18 +9,18 @@ public class PlayerDataHolder : MonoBehaviour {
 	public int updateNumber = 0;
 	int _premiumPoints;
 	public int premiumPoints {
-		get{ return _premiumPoints ^ ww; }
-		set{ _premiumPoints = ww ^ value; }
+		get{ return _premiumPoints ^ xorKey; }
+		set{ _premiumPoints = xorKey ^ value; }
 	}
 	int _waterBottles;
 	public int waterBottles {
-		get{ return _waterBottles ^ ww; }
-		set{ _waterBottles = ww ^ value; }
+		get{ return _waterBottles ^ xorKey; }
+		set{ _waterBottles = xorKey ^ value; }
 	}
 	int _globalScore;
 	public int globalScore {
-		get{ return _globalScore ^ ww; }
-		set{ _globalScore = ww ^ value; }
+		get{ return _globalScore ^ xorKey; }
+		set{ _globalScore = xorKey ^ value; }
 	}
 
 	public List<TextMesh> scoresObjectsPremiumPoints = new List<TextMesh>();
@@ -121,22 +121,22 @@ public class PlayerDataHolder : MonoBehaviour {
 		waterBottles += w;
 		premiumPoints += p;
 		
-		GameDataArgs gg = new GameDataArgs();
-		gg.globalScore = globalScore;
-		gg.premiumPoints = premiumPoints;
-		gg.waterBottles = waterBottles;
+		GameDataArgs args = new GameDataArgs();
+		args.globalScore = globalScore;
+		args.premiumPoints = premiumPoints;
+		args.waterBottles = waterBottles;
 		
- 		mainLoader.playerPrefsController.SaveGameData(gg);
+ 		mainLoader.playerPrefsController.SaveGameData(args);
 
 		#if !TRACK_ANALYTICS_ONLY
 		bool didShowRater = RatingManager.ShouldShow();
 		
 		if(!didShowRater && AnalGooglePlug.GetCurrentScreen() != "shop screen") {
-			if(gg.premiumPoints != oldVIP && gg.premiumPoints == 0 && gg.premiumPoints == 0) {
+			if(args.premiumPoints != oldVIP && args.premiumPoints == 0 && args.premiumPoints == 0) {
 				AdManager.shouldShowFS_7 = true;
 				Debug.Log("[BURSTLY] FS 7 show qued. There are 0 VIPs.");
 			}
-			if(gg.waterBottles != oldWater && gg.waterBottles == 0 && gg.waterBottles == 0) {
+			if(args.waterBottles != oldWater && args.waterBottles == 0 && args.waterBottles == 0) {
 				AdManager.shouldShowFS_7 = true;
 				Debug.Log("[BURSTLY] FS 7 show qued. There are 0 water bottles.");
 			}
@@ -144,7 +144,7 @@ public class PlayerDataHolder : MonoBehaviour {
 		#endif
 	}
 
-	const int ww = 1397703000;
+	public const int xorKey = 1397703000;
 
 	public void ChangeBalls(BallType ballID, int quantity = 0) {
 		Debug.Log("[ChangeBalls] ballID:" + ballID);
@@ -154,14 +154,14 @@ public class PlayerDataHolder : MonoBehaviour {
 		while(player == null) yield return null;
 		if(player.myBalls == null) player.myBalls = new Dictionary<BallType, int>();
 		if(player.myBalls.ContainsKey(ballID)) {
-			quantity += player.myBalls[ballID] ^ ww;
-			player.myBalls[ballID] = quantity ^ ww;
+			quantity += player.myBalls[ballID] ^ xorKey;
+			player.myBalls[ballID] = quantity ^ xorKey;
 		}
 		else {
-			player.myBalls.Add(ballID, quantity ^ ww);
+			player.myBalls.Add(ballID, quantity ^ xorKey);
 		}
-		if((player.myBalls[ballID] ^ ww) < 0) {
-			player.myBalls[ballID] = ww;
+		if((player.myBalls[ballID] ^ xorKey) < 0) {
+			player.myBalls[ballID] = xorKey;
 		}
 		mainLoader.playerPrefsController.SavePlayerData(player);
 	}

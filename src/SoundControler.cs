@@ -62,14 +62,14 @@ public class SoundControler : MonoBehaviour
 		
 			// One AudioSource per clip in Resources/Audio, keyed by clip name; a duplicate name
 			// replaces the earlier entry in the dictionary, though its source stays on the object.
-			AudioClip[] a = Resources.LoadAll<AudioClip>("Audio");
-			for (int i = 0; i<a.Length; i++)
+			AudioClip[] audioClips = Resources.LoadAll<AudioClip>("Audio");
+			for (int i = 0; i<audioClips.Length; i++)
 			{
 				
-				AudioSource aus = this.gameObject.AddComponent<AudioSource>();
-				aus.playOnAwake = false;
-				aus.clip = a[i];
-				clips[a[i].name] = aus;
+				AudioSource source = this.gameObject.AddComponent<AudioSource>();
+				source.playOnAwake = false;
+				source.clip = audioClips[i];
+				clips[audioClips[i].name] = source;
 			}
 		
 	}

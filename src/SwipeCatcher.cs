@@ -27,9 +27,9 @@ public class SwipeCatcher : Touchable
         control = l;
         Debug.Log("[Swipe Control] initialized. control object : " + control);
         // ------------------------- finger trail
-        GameObject tm = Instantiate(Resources.Load("prefabs/Other/FingerTrail", typeof (GameObject))) as GameObject;
-        tm.transform.parent = transform;
-        fingerTr = tm.GetComponent<FingerTrail>();
+        GameObject trail = Instantiate(Resources.Load("prefabs/Other/FingerTrail", typeof (GameObject))) as GameObject;
+        trail.transform.parent = transform;
+        fingerTr = trail.GetComponent<FingerTrail>();
         fingerTr.Init();
     }
 
@@ -207,9 +207,9 @@ public class SwipeCatcher : Touchable
                 fingerTr.GetLastPoint(), Vector3.forward);
             curveDirection.Normalize();
 
-            Vector3 mSl = GlobalHelper.GetMiddleVector(fingerTr.GetFirstPoint(), // FIND MIDDLE OF THE CURVE
+            Vector3 straightMiddle = GlobalHelper.GetMiddleVector(fingerTr.GetFirstPoint(), // FIND MIDDLE OF THE CURVE
                 fingerTr.GetLastPoint(), false, 0.1f);
-            float dist = Vector3.Distance(middleCurvePoint, mSl); // FIND A DISTANCE BETWEEN CURVE POINTS
+            float dist = Vector3.Distance(middleCurvePoint, straightMiddle); // FIND A DISTANCE BETWEEN CURVE POINTS
             Vector3 ballPos = Camera.main.transform.localPosition; // CALCULATE A DEPTH OF A BALL
             float range = Mathf.Abs(ballPos.z);
             Vector3 first = Camera.main.ScreenToWorldPoint(new Vector3(startMousePos.x, startMousePos.y, range)); // CALCULATE THE WORLD POINT OF A TOUCH
@@ -251,8 +251,8 @@ public class SwipeCatcher : Touchable
             float distFromMiddleToGateCurve = Vector3.Distance(third, curveMiddlePoint); // CALCULATE A CURVE INTENSITY BY THE
 
 
-            CurveParams tmp = new CurveParams(endPos, curveMiddlePoint, curveGatePoint, gateEndSide, 0, distFromMiddleToGateCurve, first); // SET THE PARAMETERS OF THE CURVE
-            control.Shoot(tmp); // THROW THE BALL
+            CurveParams curve = new CurveParams(endPos, curveMiddlePoint, curveGatePoint, gateEndSide, 0, distFromMiddleToGateCurve, first); // SET THE PARAMETERS OF THE CURVE
+            control.Shoot(curve); // THROW THE BALL
 
 
             StartCoroutine(fingerTr.Reset()); // RESET A FINGER TRAIL
@@ -298,12 +298,12 @@ public class SwipeCatcher : Touchable
     /// <summary>
     /// Returns 1, -1 or 0 for the sign of the 2D cross product; z is ignored.
     /// </summary>
-    int GetDirectionToLine(Vector3 ft, Vector3 sd, Vector3 td)
+    int GetDirectionToLine(Vector3 first, Vector3 second, Vector3 third)
     {
         int marker = 0;
-        Vector2 firstPoint = new Vector2(ft.x, ft.y);
-        Vector2 secondPoint = new Vector2(sd.x, sd.y);
-        Vector3 thirdPoint = new Vector2(td.x, td.y);
+        Vector2 firstPoint = new Vector2(first.x, first.y);
+        Vector2 secondPoint = new Vector2(second.x, second.y);
+        Vector3 thirdPoint = new Vector2(third.x, third.y);
         float dir = AngleDir(firstPoint, secondPoint, thirdPoint); 
         if (dir > 0f)
         {

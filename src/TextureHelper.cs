@@ -26,20 +26,20 @@ public class TextureHelper : MonoBehaviour {
 			return _instance.ballTextures[(int)ball-2];
 	}
 	
-	public static Texture GetBallIcon(BallType bT)
+	public static Texture GetBallIcon(BallType ball)
 	{
-		if(bT == BallType.Basic)
+		if(ball == BallType.Basic)
 			return _instance.ballIcons[0];
 		else
-			return _instance.ballIcons[(int)bT-2];
+			return _instance.ballIcons[(int)ball-2];
 	}
 	
-	public static Texture GetBallImage(BallType bT)
+	public static Texture GetBallImage(BallType ball)
 	{
-		if(bT == BallType.Basic)
+		if(ball == BallType.Basic)
 			return _instance.ballImages[0];
 		else
-			return _instance.ballImages[(int)bT-2];
+			return _instance.ballImages[(int)ball-2];
 	}
 	
 	/// <summary>

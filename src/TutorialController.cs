@@ -209,11 +209,11 @@ public class TutorialController : MonoBehaviour {
     /// </summary>
     IEnumerator WaitForInput()
     {
-        float tmout = 3f;
-        while (tmout > 0 && !TouchScreenKeyboard.visible)
+        float timeLeft = 3f;
+        while (timeLeft > 0 && !TouchScreenKeyboard.visible)
         {
             yield return null;
-            tmout -= Time.deltaTime;
+            timeLeft -= Time.deltaTime;
         }
 
         while (TouchScreenKeyboard.visible)

@@ -84,15 +84,15 @@ public class WinLooseInfo : MonoBehaviour
 			int totalRewardsCount = 0;
 			// Number of distinct reward types gained, which picks the one-, two- or three-slot
 			// layout.
-			int ninnu = 0;
+			int rewardTypesCount = 0;
 			for (int i=0; i<rewards.Length; i++)
 			{
 				if (rewards[i] > 0)
 				{
-					ninnu++;
+					rewardTypesCount++;
 				}
 			}
-			switch(ninnu)
+			switch(rewardTypesCount)
 			{
 				// A single reward uses the middle slot of the three-slot layout.
 				case 1:

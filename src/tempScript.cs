@@ -25,8 +25,8 @@ public class tempScript : MonoBehaviour {
             screenSize = customScreenSize;
         }
 		
-		int pl = UIItemsController.Instance.CreateUIItem(new UIItem(1,string.Empty,-1,true,-1,EsnapType.upperLeft,EsnapType.upperLeft,new Vector3(),0,screenSize,string.Empty,0,false,null,null,ETextureStyle.none,ELayuotChildren.none,null,null,null,null,false,ElistType.vertical,false));
-		items.Add(UIItemsController.Instance.GetUIItem(pl).GetTransform());
+		int rootItemKey = UIItemsController.Instance.CreateUIItem(new UIItem(1,string.Empty,-1,true,-1,EsnapType.upperLeft,EsnapType.upperLeft,new Vector3(),0,screenSize,string.Empty,0,false,null,null,ETextureStyle.none,ELayuotChildren.none,null,null,null,null,false,ElistType.vertical,false));
+		items.Add(UIItemsController.Instance.GetUIItem(rootItemKey).GetTransform());
 		
 		ScaleUI();
 	}
