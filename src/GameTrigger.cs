@@ -3,14 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Reacts to ball hits on one obstacle. It raises MouseOver for every hit and then applies the
+/// Reacts to ball hits on one obstacle. It raises BallContact for every hit and then applies the
 /// behaviour for its type. Only objects named exactly "Ball" count.
 /// </summary>
 public class GameTrigger : MonoBehaviour 
 {
             
     public delegate void EventHandler (Blocker blocker);
-    public static event EventHandler MouseOver;
+    public static event EventHandler BallContact;
 
     public Type type;
 
@@ -46,18 +46,18 @@ public class GameTrigger : MonoBehaviour
 
     void OnTriggerEnter(Collider collider)
     {
-        if (MouseOver != null && collider.gameObject.name == "Ball" && isActivated == true)
+        if (BallContact != null && collider.gameObject.name == "Ball" && isActivated == true)
         {
-            MouseOver(blocker);
+            BallContact(blocker);
         }
     }
 
     void OnCollisionEnter(Collision collision)
     {
 
-        if (MouseOver != null && collision.collider.gameObject.name == "Ball" && isActivated == true)
+        if (BallContact != null && collision.collider.gameObject.name == "Ball" && isActivated == true)
         {
-            MouseOver(blocker);
+            BallContact(blocker);
 
 
 			// Zeroes the ball's z velocity, so it stops moving forward into the bin or gate.

@@ -205,7 +205,7 @@ public class LevelControllerChallenge : LevelController
 			}
 		}
 
-		GameTrigger.MouseOver += reactOnContact;
+		GameTrigger.BallContact += reactOnContact;
 
 		if (SwipeCatcher.instance != null)
 		{
@@ -599,9 +599,9 @@ public class LevelControllerChallenge : LevelController
 		}
 	}
 
-	public void reactOnContact(Blocker t)
+	public void reactOnContact(Blocker blocker)
 	{
-		if (t.blockerType == Type.ShieldBig || t.blockerType == Type.ShieldMedium || t.blockerType == Type.ShieldSmall || t.blockerType == Type.Trash)
+		if (blocker.blockerType == Type.ShieldBig || blocker.blockerType == Type.ShieldMedium || blocker.blockerType == Type.ShieldSmall || blocker.blockerType == Type.Trash)
 		{
 			SoundControler.Instance.PlaySound("snd_ballTarget", false);
 			SoundControler.Instance.PlaySound("snd_crowdGoal", false);
@@ -610,20 +610,20 @@ public class LevelControllerChallenge : LevelController
 			// miss sounds and TNT penalty.
 			scored = true;
 
-			if (activeBlockers.ContainsKey(t.ID))
+			if (activeBlockers.ContainsKey(blocker.ID))
 			{
-				activeBlockers.Remove(t.ID);
+				activeBlockers.Remove(blocker.ID);
 			}
 		}
 
 		if (!scored)
 		{
-			if (t.blockerType == Type.Baloon)
+			if (blocker.blockerType == Type.Baloon)
 				SoundControler.Instance.PlaySound("snd_crowdMiss", false);
 
 			// Hitting TNT before scoring in a shot ends the level as a timeout loss on the next
 			// evaluation.
-			if (t.blockerType == Type.BoxTNTBig || t.blockerType == Type.BoxTNTMedium || t.blockerType == Type.BoxTNTSmall)
+			if (blocker.blockerType == Type.BoxTNTBig || blocker.blockerType == Type.BoxTNTMedium || blocker.blockerType == Type.BoxTNTSmall)
 			{
 				SoundControler.Instance.PlaySound("snd_ballHitBox", false);
 				SoundControler.Instance.PlaySound("snd_crowdMiss", false);
@@ -631,13 +631,13 @@ public class LevelControllerChallenge : LevelController
 			}
 		}
 
-		if (t.blockerType == Type.Gate)
+		if (blocker.blockerType == Type.Gate)
 			SoundControler.Instance.PlaySound("snd_ballGate", false);
 
-		if (t.blockerType == Type.BoxSmall || t.blockerType == Type.BoxMedium || t.blockerType == Type.BoxBig ||
-		    t.blockerType == Type.Baloon)
+		if (blocker.blockerType == Type.BoxSmall || blocker.blockerType == Type.BoxMedium || blocker.blockerType == Type.BoxBig ||
+		    blocker.blockerType == Type.Baloon)
 		{
-			if (t.blockerType == Type.BoxSmall || t.blockerType == Type.BoxMedium || t.blockerType == Type.BoxBig)
+			if (blocker.blockerType == Type.BoxSmall || blocker.blockerType == Type.BoxMedium || blocker.blockerType == Type.BoxBig)
 			{
 				SoundControler.Instance.PlaySound("snd_ballHitBox", false);
 			}
@@ -654,7 +654,7 @@ public class LevelControllerChallenge : LevelController
 
 	protected override void ResetStats()
 	{
-		EvaluateGame2();
+		EvaluateGame();
 
 		Debug.Log("resetting stats");
 		myCamera.position = cameraStartPos;
@@ -799,21 +799,21 @@ public class LevelControllerChallenge : LevelController
 		}
 
 		timeOut = true;
-		EvaluateGame2();
+		EvaluateGame();
 		Debug.Log("time ended");
 	}
 
 	public override void Loose()
 	{
 		timeOut = true;
-		EvaluateGame2();
+		EvaluateGame();
 	}
     
 	/// <summary>
 	/// Called after every shot and on timeout. An already won state short-circuits to GetRewards so
 	/// rewards are settled again without rerunning the loss checks.
 	/// </summary>
-	private void EvaluateGame2()
+	private void EvaluateGame()
 	{
 		if (gameWinState == EGamePlayWinState.won)
 		{

@@ -89,7 +89,7 @@ public class MainLoader : MonoBehaviour {
 		AnalGooglePlug.RegisterPlay();
 		
 		SoundControler.Instance.Init(this);
-		StartCoroutine(SoundControler.Instance.PlayerTwoSoundsLooped("msc_menu1", "msc_menu2", 0.75f, 0.75f));
+		StartCoroutine(SoundControler.Instance.PlayTwoSoundsLooped("msc_menu1", "msc_menu2", 0.75f, 0.75f));
 		
 		// The order matters: objects are created before Init, and Init runs before LoadAllData,
 		// because later steps use earlier instances.

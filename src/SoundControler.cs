@@ -150,7 +150,7 @@ public class SoundControler : MonoBehaviour
 	/// Plays the two clips in turn forever, swapping names each round, until StopAllSounds. Throws
 	/// if either name is unknown.
 	/// </summary>
-	public IEnumerator PlayerTwoSoundsLooped(string soundName1, string soundName2, float volume1 = 1.0f, float volume2 = 1.0f)
+	public IEnumerator PlayTwoSoundsLooped(string soundName1, string soundName2, float volume1 = 1.0f, float volume2 = 1.0f)
 	{
 		bool br = false;
 		clips[soundName1].loop = false;
@@ -169,7 +169,7 @@ public class SoundControler : MonoBehaviour
 				break;
 			}
 			Debug.LogWarning("playing sounds looped");
-			yield return StartCoroutine(PlayerTwoSounds(soundName1, soundName2));
+			yield return StartCoroutine(PlayTwoSounds(soundName1, soundName2));
 			string s = soundName2;
 			soundName2 = soundName1;
 			soundName1 = s;
@@ -177,7 +177,7 @@ public class SoundControler : MonoBehaviour
 		}
 	}
 	
-	IEnumerator PlayerTwoSounds(string soundName1, string soundName2)
+	IEnumerator PlayTwoSounds(string soundName1, string soundName2)
 	{
 		PlaySound(soundName1);
 		// Scaled time: with timeScale 0 the wait never ends.

@@ -75,7 +75,7 @@ public class LevelTests
 	static LevelResults Evaluate(LevelControllerChallenge lc, int shotsFired)
 	{
 		lc.shotsLeft = lc.thisLevel.maxShots - shotsFired;
-		typeof(LevelControllerChallenge).GetMethod("EvaluateGame2", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lc, null);
+		typeof(LevelControllerChallenge).GetMethod("EvaluateGame", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lc, null);
 		return GameDataHolder.instance.lastResults;
 	}
 
