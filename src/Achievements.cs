@@ -150,7 +150,7 @@ public static class Achievements
 						SaveQueuedToPrefs (achievID);
 				}
 		// Recorded locally whether or not the report went out, so that a later sign-in resends it.
-		bool wasAdded = AddCompletedAchiev (achievID);
+		AddCompletedAchiev (achievID);
 	}
 
 	public static void Save ()

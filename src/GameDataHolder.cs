@@ -332,8 +332,7 @@ public class GameDataHolder : MonoBehaviour
 		// Balls load the same way, stopping at the first missing ID.
 		while (!loaded)
 		{
-			Ball b = new Ball(2, 1f, 0, 0, null, null, null);
-			b =	mainLoader.playerPrefsController.LoadBallData(ID);
+			Ball b = mainLoader.playerPrefsController.LoadBallData(ID);
 			if (b == null)
 			{
 				loaded = true;

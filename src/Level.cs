@@ -351,9 +351,9 @@ public class Level : GameItem
 	public bool VipUnlock()  //equivalent waterUnlock
 	{
 
-		int sumVip;
+		int sumVip = CalculateVipsToUnlock();
 
-		if ( PlayerDataHolder.instance.premiumPoints >= ( sumVip = CalculateVipsToUnlock() ) )
+		if ( PlayerDataHolder.instance.premiumPoints >= sumVip )
 
 		{
 			UnityEngine.Debug.Log("Trying to unlock levels by VIPs, ID:" + ID + " levelType:" + levelType);
@@ -500,9 +500,7 @@ public class Level : GameItem
 			return false;
 		}
 		
-		coolDownTimePoint = System.DateTime.Now;
-
-		coolDownTimePoint = coolDownTimePoint.AddSeconds(coolDownTime);
+		coolDownTimePoint = System.DateTime.Now.AddSeconds(coolDownTime);
 		isLockedByTime = true;
 		
 		return true;
@@ -513,16 +511,13 @@ public class Level : GameItem
 	/// </summary>
 	public TimeSpan CompreTimeInLockDown()
 	{
-		TimeSpan einterval = coolDownTimePoint - System.DateTime.Now;
-		return einterval;
+		return coolDownTimePoint - System.DateTime.Now;
 
 	}
 
 	public void SetMaxGamePlayTime()
 	{		
-		playedTime = System.DateTime.Now;
-
-		playedTime = (playedTime).AddSeconds(maxPlayTime);
+		playedTime = System.DateTime.Now.AddSeconds(maxPlayTime);
 	}
 	
 	public override string ToString()

@@ -734,7 +734,7 @@ public class LevelControllerChallenge : LevelController
 					// Targets are given sequential ids from 0, and reactOnContact removes them by
 					// these ids. Only shields and trash count toward winning.
 					int id = activeBlockers.Count;
-					activeBlockers[id] = blocker as Blocker;
+					activeBlockers[id] = blocker;
 
 					blocker.ID = id;
 

@@ -94,12 +94,11 @@ public class MainMenuController : MonoBehaviour {
 
                     for (int i = 0; i < hits.Length; i++)
                     {
-                        AbstractButton obj = hits[i].collider.GetComponent(typeof(AbstractButton)) as AbstractButton;
-                        IClickable clToDo = obj as IClickable;
-                        if (obj != null)
+                        AbstractButton button = hits[i].collider.GetComponent(typeof(AbstractButton)) as AbstractButton;
+                        if (button != null)
                         {
                             // Every button under the pointer gets the click, not just the nearest.
-                            clToDo.OnClick();
+                            button.OnClick();
                         }
                     }
                 }

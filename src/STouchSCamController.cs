@@ -90,7 +90,7 @@ public class STouchSCamController : MonoBehaviour
                         // Touchable leaves touchedObject null.
                         if (Physics.Raycast(ray, out hit, distance, layerMaskVal))
                         {
-                            touchedObject = (Touchable)hit.transform.GetComponent<Touchable>();
+                            touchedObject = hit.transform.GetComponent<Touchable>();
 
                             if (touchedObject)
                             {

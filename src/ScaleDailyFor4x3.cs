@@ -14,7 +14,7 @@ public class ScaleDailyFor4x3 : MonoBehaviour
         yield return null;
         yield return null;
         // Narrower screens than 3:2 (for example 4:3, which is 1.33) are squeezed to 90% width.
-        if ((float)Screen.width/(float)Screen.height < 1.5f)
+        if ((float)Screen.width/Screen.height < 1.5f)
         {
             transform.localScale = new Vector3(0.9f, 1.0f, 1.0f);
         }

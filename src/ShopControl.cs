@@ -36,7 +36,6 @@ public class ShopControl : MonoBehaviour
     bool CheckResources(EItemType resourceNeeded, int neededCount)
     {
         // Always false for every resource and amount.
-        bool r = false;
-        return r;
+        return false;
     }
 }

@@ -236,7 +236,7 @@ public class SwipeCatcher : Touchable
 
 
 
-            float newDist = new float();
+            float newDist;
             // If the ray misses the plane, curveGatePoint stays at (0,0,0).
             if (plane.Raycast(myRay, out newDist))
             {

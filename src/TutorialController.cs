@@ -136,12 +136,11 @@ public class TutorialController : MonoBehaviour {
         hint.anchor = part1 ? pages[page].hintAnchor : part2pages[page].hintAnchor;
         hint.text = part1 ? pages[page].hint : part2pages[page].hint;
         // Negative x mirrors the arrow so it points the other way.
-        Vector3 v = new Vector3(-1,1,1);
         if (part1 ? pages[page].mirroredArrow : part2pages[page].mirroredArrow)
         {
             arrowText.transform.localScale = new Vector3(-1, 1, 1);
             arrowText.anchor = TextAnchor.LowerRight;
-            arrow.localScale = v;
+            arrow.localScale = new Vector3(-1, 1, 1);
             // With offsetArrow, arrowPosition is a fraction of the highlight size; e.g. x 0.5 on a
             // width of 4 moves 2 right of centre.
             if(part1 ? pages[page].offsetArrow : part2pages[page].offsetArrow)
@@ -284,9 +283,8 @@ public class TutorialController : MonoBehaviour {
                     for (int i = 0; i < hits.Length; i++)
                     {
                         Debug.Log("[Tutorial] hit!");
-                        AbstractButton obj = hits[i].collider.GetComponent(typeof(AbstractButton)) as AbstractButton;
-                        IClickable clToDo = obj as IClickable;
-                        if (obj != null)
+                        AbstractButton button = hits[i].collider.GetComponent(typeof(AbstractButton)) as AbstractButton;
+                        if (button != null)
                         {
                             Debug.Log("[Tutorial] found script");
                             // A click reaches the button only if it lands inside the highlight
@@ -300,7 +298,7 @@ public class TutorialController : MonoBehaviour {
                                         if (hits[i].point.y <= instance.hilight.position.y + instance.hilight.lossyScale.y / 2)
                                         {
                                             Debug.Log("[Tutorial] click passed to script");
-                                            clToDo.OnClick();
+                                            button.OnClick();
                                             TutorialOnClick.clicked = true;
                                         }
                                     }
