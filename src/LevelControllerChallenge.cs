@@ -877,7 +877,7 @@ public class LevelControllerChallenge : LevelController
 			}
             
 			MainMenuController.escapeEnabled = false;
-			Application.LoadLevel(8);
+			Application.LoadLevel((int)ELevels.results);
 		}
 	}
 

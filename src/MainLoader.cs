@@ -59,10 +59,10 @@ public class MainLoader : MonoBehaviour {
 		Achievements.Init();
 		StoreManager.Init();
 		AdManager.Init();
-		AdColonyManager.SetAppVersion("version:1.0,store:google");
-		AdColonyManager.SetAppID("YOUR_ADCOLONY_APP_ID");
-		AdColonyManager.SetZoneID("YOUR_ADCOLONY_ZONE_ID");
-		AdColonyManager.SetZoneID("YOUR_ADCOLONY_V4VC_ZONE_ID");
+		AdColonyManager.SetAppVersion(GameDataHolder.adColonyAppVersion);
+		AdColonyManager.SetAppID(GameDataHolder.adColonyAppID);
+		AdColonyManager.SetZoneID(GameDataHolder.adColonyZoneID);
+		AdColonyManager.SetZoneID(GameDataHolder.adColonyV4VC_ID);
 		// The save and the UI refresh run even when the reward fails, so the displayed balance
 		// stays in sync.
 		AdColonyManager.SetRewardCallback((bool result, string currency, int amount) => {
@@ -126,7 +126,7 @@ public class MainLoader : MonoBehaviour {
 		GamePlayController.inputEnabled = true;
 		// Menu input stays locked until part 1 of the tutorial is done, so the tutorial can drive
 		// the menu.
-		if (SecurePrefs.GetInt("tutorial.part1_completed", 0) != 0)
+		if (SecurePrefs.GetInt(TutorialController.tutorialPart1PrefsString, 0) != 0)
 		{
 			MainMenuController.inputEnabled = true;
 			MainMenuController.escapeEnabled = true;
@@ -149,7 +149,7 @@ public class MainLoader : MonoBehaviour {
 
 		// Part 1 is done but part 2 is not, so a won result for level 0 is faked to return into
 		// the part 2 flow.
-		if (SecurePrefs.GetInt("tutorial.part2_completed", 0) == 0 && SecurePrefs.GetInt("tutorial.part1_completed", 0) != 0)
+		if (SecurePrefs.GetInt(TutorialController.tutorialPart2PrefsString, 0) == 0 && SecurePrefs.GetInt(TutorialController.tutorialPart1PrefsString, 0) != 0)
 		{
 			Debug.Log("[Tutorial] Part 2 was not completed, restarting");
 			GameDataHolder.instance.lastResults = new LevelResults();

@@ -74,7 +74,7 @@ public class MainMenuController : MonoBehaviour {
     {
         // Menu input is only handled in these scene indices; in any other scene only the Escape
         // check is skipped too.
-        if (Application.loadedLevel != 6 && Application.loadedLevel != 0 && Application.loadedLevel != 8 && Application.loadedLevel != 11)
+        if (Application.loadedLevel != 6 && Application.loadedLevel != 0 && Application.loadedLevel != (int)ELevels.results && Application.loadedLevel != 11)
         {
             return;
         }

@@ -77,8 +77,8 @@ public class PlayerPrefsController : MonoBehaviour
         // are marked done instead of shown again.
         if (PlayerPrefs.HasKey("globalScore") && versionCode <= 3)
         {
-            SecurePrefs.SetInt("tutorial.part1_completed", 1);
-            SecurePrefs.SetInt("tutorial.part2_completed", 1);
+            SecurePrefs.SetInt(TutorialController.tutorialPart1PrefsString, 1);
+            SecurePrefs.SetInt(TutorialController.tutorialPart2PrefsString, 1);
             SecurePrefs.SetInt("tutorial.VIP", 2);
             SecurePrefs.Save();
         }

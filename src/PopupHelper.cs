@@ -148,7 +148,7 @@ public class PopupHelper : MonoBehaviour {
 		{
 			// A zero amount means no rewarded video is offered, which selects the info-only branch
 			// below.
-			int vc = AdColony.GetV4VCAmount("YOUR_ADCOLONY_ZONE_ID");
+			int vc = AdColony.GetV4VCAmount(GameDataHolder.adColonyZoneID);
 
 			MainMenuController.inputEnabled = false;
 			if(vc != 0)
@@ -161,7 +161,7 @@ public class PopupHelper : MonoBehaviour {
 					// Input is restored before the ad starts, and the popup is destroyed
 					// afterwards in the same handler.
 					MainMenuController.inputEnabled = true;
-					AdColonyManager.ShowAd("YOUR_ADCOLONY_ZONE_ID", false, false);	
+					AdColonyManager.ShowAd(GameDataHolder.adColonyZoneID, false, false);	
 					Destroy(tr.gameObject);
 					activePopup = null;
 				},delegate(Transform tr)

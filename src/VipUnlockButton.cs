@@ -28,7 +28,7 @@ public class VipUnlockButton : LevelButton
         {
             // Until tutorial part 2 is complete, the tutorial variant of the confirm popup is
             // shown.
-            if (SecurePrefs.GetInt("tutorial.part2_completed", 0) == 0)
+            if (SecurePrefs.GetInt(TutorialController.tutorialPart2PrefsString, 0) == 0)
             {
                 PopupHelper.VipUnlockConfirmTutorial();
             }
