@@ -13,7 +13,7 @@ public class LoadLevel : MonoBehaviour {
         AdManager.canShowInterstitial = false;
         AnalGooglePlug.SaveCurrentScreen("LevelStart_" + GameDataHolder.instance.currentLevelHelper.l.ID);
         AnalGooglePlug.SendEventtoGoogle("Levels_settings", "nationality", PlayerDataHolder.instance.player.nationalityID + "_" + PlayerDataHolder.instance.player.nationality.GetNationalityName(), 0);
-        AnalGooglePlug.SendEventtoGoogle("Levels_settings", "sex", PlayerDataHolder.instance.player.sex + "_" + (PlayerDataHolder.instance.player.sex == 0 ? "male" : "female"), 0);
+        AnalGooglePlug.SendEventtoGoogle("Levels_settings", "sex", PlayerDataHolder.instance.player.sex + "_" + (PlayerDataHolder.instance.player.sex == (int)Gender.Male ? "male" : "female"), 0);
 
         //на начало уровня считываем сколько воды осталось 
         AnalGooglePlug.SendEventtoGoogle("Water_bottle", "level_" + GameDataHolder.instance.currentLevelHelper.l.ID, "water_" + PlayerDataHolder.instance.waterBottles, 0);

@@ -56,9 +56,9 @@ public class WinLooseInfo : MonoBehaviour
 		if (lastResults.won)
 		{
 			winlooseText.text = "You Won !";
-			// Counts per reward type, indexed by the enum value; an enum value of 10 or more would
+			// Counts per reward type, indexed by the enum value; REWARD_TYPES_COUNT or more would
 			// overflow this array.
-			int[] rewards = new int[10];
+			int[] rewards = new int[(int)ERewardType.REWARD_TYPES_COUNT];
 
 			if (lastResults.rewardGoldNum > 0)
 				rewards[(int)lastResults.rewardGoldType] = lastResults.rewardGoldNum;
